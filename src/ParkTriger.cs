@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Counts overlapping objects named "ParkCube"; the count can exceed one, but target holds only the
+/// latest.
+/// </summary>
+public class ParkTriger : MonoBehaviour
+{
+    public int hitCount;
+    public Transform target;
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.name == "ParkCube")
+        {
+            hitCount++;
+            target = other.transform;
+        }
+    }
+    private void OnTriggerExit(Collider other)
+    {
+
+        if (other.gameObject.name == "ParkCube")
+        {
+            hitCount--;
+            target=null;
+        }
+    }
+}
