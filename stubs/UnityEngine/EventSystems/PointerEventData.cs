@@ -1,0 +1,18 @@
+// Part of the Unity engine stand-in: written from this game's calls, not Unity's code.
+namespace UnityEngine.EventSystems
+{
+	/// <summary>Pointer event data, filled in by whoever sends the event (the host or a test); new PointerEventData(null) is fine.</summary>
+	public class PointerEventData : BaseEventData
+	{
+		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+
+		/// <summary>Current pointer position in screen coordinates.</summary>
+		public Vector2 position { get; set; }
+		/// <summary>Pointer movement since the last event.</summary>
+		public Vector2 delta { get; set; }
+		/// <summary>Screen position where the press began.</summary>
+		public Vector2 pressPosition { get; set; }
+		/// <summary>True while a drag is in progress.</summary>
+		public bool dragging { get; set; }
+	}
+}

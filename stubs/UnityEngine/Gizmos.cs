@@ -1,0 +1,14 @@
+// Part of the Unity engine stand-in: written from this game's calls, not Unity's code.
+namespace UnityEngine
+{
+	/// <summary>Editor debug drawing; draws nothing here, only keeps the colour.</summary>
+	public static class Gizmos
+	{
+		public static Color color { get; set; } = Color.white;
+
+		public static void DrawLine(Vector3 from, Vector3 to) { }
+		public static void DrawSphere(Vector3 center, float radius) { }
+		public static void DrawWireSphere(Vector3 center, float radius) { }
+		public static void DrawCube(Vector3 center, Vector3 size) { }
+	}
+}
