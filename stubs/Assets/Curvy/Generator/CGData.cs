@@ -1,0 +1,10 @@
+// Replacement for the Curvy asset's generator type CGData: written from this game's code, not the vendor's.
+// The game's Curvy files (src/FluffyUnderware/Curvy/Generator) only name it in signatures.
+
+namespace FluffyUnderware.Curvy.Generator
+{
+	/// <summary>Data passed between generator modules; the result type of IOnRequestProcessing.OnSlotDataRequest. No member is used, so it is empty.</summary>
+	public class CGData
+	{
+	}
+}
