@@ -422,8 +422,8 @@ public class CarSkillCoin : SDKComponent {
     public void GetRewardClearInfo() {
         for (int i = 0; i < canGetMoneyCarList.Count; i++) {
             Debug.Log(GetCarRemainCoinByCarKey(
-                cars[i].Key,
-                cars[i].moneyOilAdd));
+                canGetMoneyCarList[i].Key,
+                canGetMoneyCarList[i].moneyOilAdd));
             // The leftover must be stored before the claim time is reset, because it is computed
             // from the old claim time. Swapping the two writes would lose the unclaimed part.
             PlayerPrefs.SetInt(
