@@ -25,12 +25,15 @@ namespace UnityEngine.UI
 			ApplyShadow(verts, effectColor, 0, verts.Count, effectDistance.x, effectDistance.y);
 		}
 
-		/// <summary>Appends copies of verts[start..end) moved by (x, y) and coloured with color.</summary>
+		/// <summary>Turns verts[start..end) into the shadow (moved by (x, y), coloured with color) and
+		/// appends unchanged copies after them, so the graphic draws on top of its shadow and the next
+		/// pass (an outline's next offset) starts again from the unmoved copies.</summary>
 		protected void ApplyShadow(List<UIVertex> verts, Color32 color, int start, int end, float x, float y)
 		{
 			for (int i = start; i < end; i++)
 			{
 				UIVertex vt = verts[i];
+				verts.Add(vt);
 				Vector3 p = vt.position;
 				p.x += x;
 				p.y += y;
@@ -39,7 +42,7 @@ namespace UnityEngine.UI
 				if (useGraphicAlpha)
 					c.a = (byte)(c.a * verts[i].color.a / 255);
 				vt.color = c;
-				verts.Add(vt);
+				verts[i] = vt;
 			}
 		}
 	}
