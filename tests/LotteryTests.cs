@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using GameDataEditor;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Issue 6: the lottery wheel on the prizes of the data file (lottery1 100 coins, lottery2 500 coins,
+/// lottery3 one more spin once, then its backup of 100 coins).
+/// </summary>
+public class LotteryTests : EngineTest
+{
+	static LotteryWheelControl BuildWheel()
+	{
+		Main.Sington();
+		LotteryWheelControl wheel = new GameObject("Wheel").AddComponent<LotteryWheelControl>();
+		wheel.rotationRoot = new GameObject("Rotation").transform;
+		wheel.rotationRoot.SetParent(wheel.transform);
+		wheel.duration = 2;
+		foreach (GDELotteryData prize in GDEDataExtensions.GetDataList<GDELotteryData>())
+		{
+			LotteryWheelElement slot = new GameObject(prize.Key).AddComponent<LotteryWheelElement>();
+			slot.transform.SetParent(wheel.rotationRoot);
+			slot.lotteryData = prize;
+			slot.bgFills.Add(slot.gameObject.AddComponent<Image>());
+			wheel.items.Add(slot);
+		}
+		wheel.wheelColorDatas.Add(new LotteryWheelControl.WheelColorData { bgColor = new List<Color> { Color.red } });
+		wheel.wheelColorDatas.Add(new LotteryWheelControl.WheelColorData { bgColor = new List<Color> { Color.blue } });
+		wheel.claimDialog = new GameObject("ClaimDialog").AddComponent<LotteryItemClaimDialog>();
+		wheel.claimDialog.infoText = new GameObject("Info").AddComponent<Text>();
+		wheel.claimDialog.infoText.transform.SetParent(wheel.claimDialog.transform);
+		EngineHost.RunFrame();
+		return wheel;
+	}
+
+	[Fact]
+	public void SpinLandsOnTheChosenPrizeAndTheClaimPaysIt()
+	{
+		LotteryWheelControl wheel = BuildWheel();
+		LotteryWheelElement slot2 = (LotteryWheelElement)wheel.items[2];
+		Assert.Equal(120f, wheel.elementAngleValue);
+		Assert.Equal(120f, slot2.transform.localEulerAngles.z, 2); // -240
+		Assert.Equal(1f / 3, slot2.bgFills[0].fillAmount, 4);
+		Assert.Equal(Color.red, slot2.bgFills[0].color);
+		Assert.False(wheel.claimDialog.gameObject.activeSelf);
+
+		wheel.StartLottery(1);
+		EngineHost.RunSeconds(1f);
+		wheel.StartLottery(2); // ignored mid-spin
+		Assert.False(wheel.claimDialog.gameObject.activeSelf);
+		EngineHost.RunSeconds(1.1f);
+		Assert.Equal(1, wheel.GetCurrentPointElementIndex());
+		Assert.True(wheel.claimDialog.gameObject.activeSelf);
+		Assert.Equal("500 coins", wheel.claimDialog.infoText.text);
+		Assert.Equal(1000, Main.Sington().GetUserData().money);
+		wheel.claimDialog.OnClaim();
+		Assert.Equal(1500, Main.Sington().GetUserData().money);
+		Assert.False(wheel.claimDialog.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void OneTimePrizeWonAgainPaysItsBackup()
+	{
+		LotteryWheelControl wheel = BuildWheel();
+		wheel.StartLottery(2);
+		EngineHost.RunSeconds(2.1f);
+		Assert.Equal("One more spin", wheel.claimDialog.infoText.text);
+		wheel.claimDialog.OnClaim();
+		Assert.Equal(1000, Main.Sington().GetUserData().money);
+		wheel.StartLottery(2);
+		EngineHost.RunSeconds(2.1f);
+		Assert.Equal("100 coins", wheel.claimDialog.infoText.text);
+		wheel.claimDialog.OnClaim();
+		Assert.Equal(1100, Main.Sington().GetUserData().money);
+	}
+
+	[Fact]
+	public void PointerReadsTheNearestSlotFromTheWheelAngle()
+	{
+		LotteryWheelControl wheel = BuildWheel();
+		int[] expected = { 0, 0, 1, 2 };
+		float[] angles = { 0, 50, 70, 245 };
+		for (int i = 0; i < angles.Length; i++)
+		{
+			wheel.rotationRoot.localEulerAngles = new Vector3(0, 0, angles[i]);
+			Assert.Equal(expected[i], wheel.GetCurrentPointElementIndex());
+		}
+		wheel.selectorRotationOffset = 15;
+		wheel.rotationRoot.localEulerAngles = new Vector3(0, 0, 190);
+		Assert.Equal(1, wheel.GetCurrentPointElementIndex());
+	}
+}
