@@ -58,10 +58,9 @@ public class LotteryWheelControl : LotteryBaseControl
     {
         var ro = rotationRoot.localEulerAngles.z - selectorRotationOffset;
 
-        // Rounding snaps to the nearest slice; the result is not wrapped, so at angles near 360°
-        // it can equal items.Count.
+        // Rounding snaps to the nearest slice; near 360° that is slice 0 again.
         var result = Mathf.RoundToInt(ro / elementAngleValue);
 
-        return result;
+        return result % items.Count;
     }
 }

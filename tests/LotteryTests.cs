@@ -79,8 +79,8 @@ public class LotteryTests : EngineTest
 	public void PointerReadsTheNearestSlotFromTheWheelAngle()
 	{
 		LotteryWheelControl wheel = BuildWheel();
-		int[] expected = { 0, 0, 1, 2 };
-		float[] angles = { 0, 50, 70, 245 };
+		int[] expected = { 0, 0, 1, 2, 0 };
+		float[] angles = { 0, 50, 70, 245, 350 };
 		for (int i = 0; i < angles.Length; i++)
 		{
 			wheel.rotationRoot.localEulerAngles = new Vector3(0, 0, angles[i]);
