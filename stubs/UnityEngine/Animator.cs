@@ -9,7 +9,6 @@ namespace UnityEngine
 		/// <summary>Not Unity's: the state name last given to Play or CrossFade, so a test can read it.</summary>
 		public string CurrentStateName { get; private set; }
 
-		public void Play(string stateName) { CurrentStateName = stateName; }
 		public void Play(string stateName, int layer, float normalizedTime) { CurrentStateName = stateName; }
 		public void CrossFade(string stateName, float normalizedTransitionDuration) { CurrentStateName = stateName; }
 	}

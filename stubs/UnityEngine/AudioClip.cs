@@ -4,7 +4,5 @@ namespace UnityEngine
 	/// <summary>Sound data; here only a named placeholder without samples.</summary>
 	public class AudioClip : Object
 	{
-		/// <summary>Length in seconds: 0, as there is no sound data.</summary>
-		public float length { get { return 0f; } }
 	}
 }

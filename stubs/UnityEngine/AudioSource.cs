@@ -10,7 +10,6 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
 		public bool playOnAwake { get; set; } = true;
-		public float volume { get; set; } = 1f;
 		public bool mute { get; set; }
 		public bool isPlaying { get; private set; }
 

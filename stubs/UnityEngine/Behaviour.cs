@@ -17,7 +17,5 @@ namespace UnityEngine
 				Refresh();
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return m_Enabled && (object)m_GameObject != null && m_GameObject.activeInHierarchy; } }
 	}
 }

@@ -4,7 +4,5 @@ namespace UnityEngine
 	/// <summary>Collision shape. Nothing collides here; trigger messages come only from the host.</summary>
 	public class Collider : Component
 	{
-		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 	}
 }

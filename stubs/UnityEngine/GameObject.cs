@@ -78,12 +78,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			T[] found = GetComponentsInChildren<T>();
-			return found.Length > 0 ? found[0] : default(T);
-		}
-
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
 		/// <summary>Components of this object and its descendants, depth first; inactive objects only when asked.</summary>

@@ -17,9 +17,7 @@ namespace UnityEngine
 
 		public static float GetAxis(string axisName) { return s_Axes.TryGetValue(axisName, out float value) ? value : 0f; }
 		public static bool GetKeyDown(KeyCode key) { return s_Keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return s_Buttons.Contains(button); }
-		public static bool GetMouseButton(int button) { return s_Buttons.Contains(button); }
 		public static Vector3 mousePosition { get { return EngineHost.MousePosition; } }
 		public static int touchCount { get { return EngineHost.TouchCount; } }
 

@@ -31,13 +31,6 @@ namespace UnityEngine
 			set { SetColor("_Color", value); }
 		}
 
-		/// <summary>The "_MainTex" property.</summary>
-		public Texture mainTexture
-		{
-			get { return GetTexture("_MainTex"); }
-			set { SetTexture("_MainTex", value); }
-		}
-
 		public void SetTexture(string name, Texture value) { textures[name] = value; }
 		public Texture GetTexture(string name) { Texture t; return textures.TryGetValue(name, out t) ? t : null; }
 		public void SetFloat(string name, float value) { floats[name] = value; }

@@ -49,14 +49,6 @@ namespace UnityEngine
 			PlayerLoop.invokes.Add((this, methodName, Time.s_Time + time, repeatRate));
 		}
 
-		public void CancelInvoke() { PlayerLoop.invokes.RemoveAll(i => i.owner == this); }
-
-		public void CancelInvoke(string methodName) { PlayerLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-
-		public bool IsInvoking() { return PlayerLoop.invokes.Exists(i => i.owner == this); }
-
-		public bool IsInvoking(string methodName) { return PlayerLoop.invokes.Exists(i => i.owner == this && i.method == methodName); }
-
 		/// <summary>Awake once the object is active in the hierarchy, then OnEnable/OnDisable as
 		/// active-and-enabled changes; an inactive object keeps no coroutines.</summary>
 		internal override void Refresh()

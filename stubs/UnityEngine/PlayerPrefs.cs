@@ -23,8 +23,5 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { s_Values.Remove(key); }
 		public static void DeleteAll() { s_Values.Clear(); }
-
-		/// <summary>Nothing to write: the values live in memory.</summary>
-		public static void Save() { }
 	}
 }

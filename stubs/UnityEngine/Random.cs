@@ -2,14 +2,11 @@
 namespace UnityEngine
 {
 	/// <summary>
-	/// Random numbers from a System.Random with a fixed start seed, so runs repeat;
-	/// InitState(seed) restarts the sequence.
+	/// Random numbers from a System.Random with a fixed start seed, so runs repeat.
 	/// </summary>
 	public static class Random
 	{
 		static System.Random generator = new System.Random(0);
-
-		public static void InitState(int seed) { generator = new System.Random(seed); }
 
 		/// <summary>A float in 0..1, both ends included.</summary>
 		public static float value { get { return (float)(generator.Next() / (double)(int.MaxValue - 1)); } }

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	/// <summary>
 	/// Transform of a UI object. No layout is computed: anchoredPosition mirrors localPosition x/y and
-	/// anchoredPosition3D mirrors localPosition; anchors, pivot and size are held as set.
+	/// anchoredPosition3D mirrors localPosition; anchors and pivot are held as set.
 	/// </summary>
 	public sealed class RectTransform : Transform
 	{
@@ -18,6 +18,5 @@ namespace UnityEngine
 		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
 	}
 }

@@ -4,8 +4,6 @@ namespace UnityEngine
 	/// <summary>Draws an object (nothing is drawn here); holds its materials.</summary>
 	public class Renderer : Component
 	{
-		public bool enabled { get; set; } = true;
-
 		public Material sharedMaterial { get; set; }
 
 		/// <summary>

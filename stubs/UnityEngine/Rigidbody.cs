@@ -5,10 +5,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
 		public bool isKinematic { get; set; }
 		public bool freezeRotation { get; set; }
-		public float mass { get; set; } = 1f;
-		public bool useGravity { get; set; } = true;
 	}
 }

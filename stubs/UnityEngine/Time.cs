@@ -12,8 +12,6 @@ namespace UnityEngine
 
 		public static float deltaTime { get { return EngineHost.FrameTime * s_TimeScale; } }
 		public static float unscaledDeltaTime { get { return EngineHost.FrameTime; } }
-		public static float time { get { return (float)s_Time; } }
-		public static float unscaledTime { get { return (float)s_UnscaledTime; } }
 		public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
 		public static int frameCount { get; private set; }
 

@@ -1,14 +1,13 @@
 // Part of the Unity engine stand-in: written from this game's calls, not Unity's code.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	/// <summary>
 	/// Position, rotation and scale of a GameObject relative to its parent; world values go through
-	/// the parent chain. Children are kept in sibling order; foreach walks them.
+	/// the parent chain. Children are kept in sibling order.
 	/// </summary>
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Vector3 m_LocalPosition = Vector3.zero;
 		internal Quaternion m_LocalRotation = Quaternion.identity;
@@ -39,7 +38,6 @@ namespace UnityEngine
 
 		public Vector3 lossyScale { get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); } }
 
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = FromTo(Vector3.right, value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = FromTo(Vector3.up, value); } }
 
 		/// <summary>Setting it turns the object so its z axis points that way (world up kept up).</summary>
@@ -87,27 +85,12 @@ namespace UnityEngine
 			return t;
 		}
 
-		public int GetSiblingIndex() { return m_Parent == null ? RootIndex() : m_Parent.m_Children.IndexOf(this); }
-
-		int RootIndex()
-		{
-			int index = 0;
-			foreach (GameObject go in PlayerLoop.objects)
-			{
-				if (go == m_GameObject) return index;
-				if (go.m_Transform.m_Parent == null) index++;
-			}
-			return 0;
-		}
-
 		public void SetSiblingIndex(int index)
 		{
 			if (m_Parent == null) return;
 			m_Parent.m_Children.Remove(this);
 			m_Parent.m_Children.Insert(Mathf.Clamp(index, 0, m_Parent.m_Children.Count), this);
 		}
-
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		/// <summary>Turns the object around its own axes (degrees).</summary>
 		public void Rotate(Vector3 eulerAngles) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulerAngles); }
@@ -116,12 +99,6 @@ namespace UnityEngine
 		/// <summary>Moves the object along its own axes.</summary>
 		public void Translate(Vector3 translation) { position = position + TransformDirection(translation); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
-		public void LookAt(Vector3 worldPosition)
-		{
-			Vector3 direction = worldPosition - position;
-			if (direction != Vector3.zero) forward = direction;
-		}
 
 		public Vector3 TransformPoint(Vector3 position)
 		{
@@ -138,21 +115,10 @@ namespace UnityEngine
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 
-		public Vector3 TransformVector(Vector3 vector)
-		{
-			Vector3 v = m_LocalRotation * Vector3.Scale(m_LocalScale, vector);
-			return m_Parent == null ? v : m_Parent.TransformVector(v);
-		}
-
 		public Vector3 InverseTransformVector(Vector3 vector)
 		{
 			Vector3 v = m_Parent == null ? vector : m_Parent.InverseTransformVector(vector);
 			return Divide(Quaternion.Inverse(m_LocalRotation) * v, m_LocalScale);
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			for (int i = 0; i < m_Children.Count; i++) yield return m_Children[i];
 		}
 
 		internal override void ResetForClone()

@@ -8,10 +8,6 @@ namespace UnityEngine.EventSystems
 
 		/// <summary>Current pointer position in screen coordinates.</summary>
 		public Vector2 position { get; set; }
-		/// <summary>Pointer movement since the last event.</summary>
-		public Vector2 delta { get; set; }
-		/// <summary>Screen position where the press began.</summary>
-		public Vector2 pressPosition { get; set; }
 		/// <summary>True while a drag is in progress.</summary>
 		public bool dragging { get; set; }
 	}

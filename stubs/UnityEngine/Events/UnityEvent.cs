@@ -11,8 +11,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 
 		/// <summary>Calls every listener in the order added; listeners added or removed meanwhile count from the next Invoke.</summary>
 		public void Invoke()

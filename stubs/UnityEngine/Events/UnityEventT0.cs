@@ -11,8 +11,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 
 		/// <summary>Calls every listener in the order added; listeners added or removed meanwhile count from the next Invoke.</summary>
 		public void Invoke(T0 arg0)

@@ -3,12 +3,9 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-	/// <summary>Base of drawn UI elements; nothing is drawn here, it holds colour and raycast flag.</summary>
+	/// <summary>Base of drawn UI elements; nothing is drawn here, it holds its colour.</summary>
 	public abstract class Graphic : UIBehaviour
 	{
 		public virtual Color color { get; set; } = Color.white;
-		public virtual bool raycastTarget { get; set; } = true;
-
-		public RectTransform rectTransform { get { return transform as RectTransform; } }
 	}
 }

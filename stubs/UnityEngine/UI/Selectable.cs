@@ -6,6 +6,5 @@ namespace UnityEngine.UI
 	/// <summary>Base of the UI controls a user can operate.</summary>
 	public class Selectable : UIBehaviour
 	{
-		public bool interactable { get; set; } = true;
 	}
 }

@@ -9,7 +9,6 @@ namespace UnityEngine.UI
 		public virtual string text { get; set; } = "";
 		public int fontSize { get; set; } = 14;
 		public bool resizeTextForBestFit { get; set; }
-		public int resizeTextMinSize { get; set; } = 10;
 		public int resizeTextMaxSize { get; set; } = 40;
 
 		/// <summary>
