@@ -464,6 +464,9 @@ public class MissionTests : EngineTest
 		ui.pause.name = "Pause"; ui.fail.name = "Fail"; ui.result.name = "Result";
 		ui.blackmask.AddComponent<CanvasGroup>();
 		ui.gameRule = CarParkGameRule.single;
+		ui.gameRule.uiCtrl = ui;
+		ui.gameRule.parkArea = Add<ParkArea>("ParkArea");
+		ui.gameRule.parkArea.center = Add<ParkTriger>("Center", ui.gameRule.parkArea);
 		ui.daySprite = Resources.Load<Sprite>("Icon/day");
 		ui.nightSprite = Resources.Load<Sprite>("Icon/night");
 		ui.materialLight = new[] { new Material() };
@@ -506,6 +509,7 @@ public class MissionTests : EngineTest
 	{
 		ModeInfo.GetSington().NowModeInfo = ModeInfo.ModeType.Career;
 		CarParkUICtrl ui = UICtrl();
+		EngineHost.RunFrame();
 		CarParkGameRule.single.time = 125.9f;
 		EngineHost.RunFrame();
 		Assert.Equal("02:05", ui.gameTimeText.text);
@@ -547,5 +551,39 @@ public class MissionTests : EngineTest
 		ui.OpenResult();
 		Assert.True(ui.result.activeSelf);
 		Assert.False(ui.pause.activeSelf);
+	}
+
+	/// <summary>A career level with the win and fail panels closed; its time is level1's 90 s.</summary>
+	static CarParkUICtrl CareerLevel()
+	{
+		ModeInfo.GetSington().NowModeInfo = ModeInfo.ModeType.Career;
+		CarParkUICtrl ui = UICtrl();
+		ui.win.SetActive(false);
+		ui.fail.SetActive(false);
+		EngineHost.RunSeconds(60);
+		Assert.InRange(CarParkGameRule.single.time, 29.9f, 30.1f);
+		return ui;
+	}
+
+	[Fact]
+	public void CarParkGameRule_CareerLevelParkedInTimeIsWonOnce()
+	{
+		CarParkUICtrl ui = CareerLevel();
+		CarParkGameRule.single.parkArea.center.SendMessage("OnTriggerEnter", Add<Collider>("ParkCube"));
+		EngineHost.RunFrames(2);
+		Assert.True(ui.win.activeSelf);
+		EngineHost.RunSeconds(31);
+		Assert.False(ui.fail.activeSelf);
+	}
+
+	[Fact]
+	public void CarParkGameRule_CareerLevelOutOfTimeIsLost()
+	{
+		CarParkUICtrl ui = CareerLevel();
+		EngineHost.RunSeconds(29.8f);
+		Assert.False(ui.fail.activeSelf);
+		EngineHost.RunSeconds(0.3f);
+		Assert.True(ui.fail.activeSelf);
+		Assert.False(ui.win.activeSelf);
 	}
 }
