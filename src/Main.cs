@@ -17,7 +17,8 @@ public class Main : MonoBehaviour
 
 	public static Main Sington()
 	{
-		if (sington == null) {
+		if (sington == null)
+		{
 			GDEDataManager.Init(dataFile);
 			GameObject root = new GameObject("Main");
 			DontDestroyOnLoad(root);

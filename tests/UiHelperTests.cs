@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -8,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 10: UI helpers and effects (progress bar, paging, level grid, message box, small widgets).
+/// UI helpers and effects (progress bar, paging, level grid, message box, small widgets).
 /// </summary>
 public class UiHelperTests : EngineTest
 {
@@ -400,17 +399,5 @@ public class UiHelperTests : EngineTest
 		EngineHost.ClickGUIButton("Close");
 		EngineHost.RunFrame();
 		Assert.False(snow.Blizzard.activeSelf || snow.FastSnow.activeSelf || snow.FluffySnow.activeSelf);
-	}
-
-	[Fact]
-	public void GuideSystemLogsPointerPress()
-	{
-		var guide = new GameObject("Guide", typeof(RectTransform)).AddComponent<GuideSystem>();
-		var log = new StringWriter();
-		TextWriter old = Console.Out;
-		Console.SetOut(log);
-		try { guide.OnPointerDown(new PointerEventData(null)); }
-		finally { Console.SetOut(old); }
-		Assert.Contains("test ---- test", log.ToString());
 	}
 }

@@ -4,7 +4,7 @@ using Xunit;
 using Signal = VehicleSignalFlag.SignalType;
 
 /// <summary>
-/// Vehicle signals, dashboard and brake assist (issue 8): VehicleSignalManager, VehicleSignalWiperFlag and
+/// Vehicle signals, dashboard and brake assist: VehicleSignalManager, VehicleSignalWiperFlag and
 /// VehicleAdditionBrake on a car built as a scene holds it (RCC controller, Rigidbody, lamp children).
 /// The test plays the driver by setting the controller's inputs and the Rigidbody's velocity.
 /// </summary>

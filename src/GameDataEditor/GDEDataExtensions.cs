@@ -14,7 +14,8 @@ namespace GameDataEditor
 			string name = typeof(T).Name;
 			string schema = name.Substring(3, name.Length - 3 - 4);
 			List<T> list = new List<T>();
-			foreach (KeyValuePair<string, object> pair in GDEDataManager.GetAllDataBySchema(schema)) {
+			foreach (KeyValuePair<string, object> pair in GDEDataManager.GetAllDataBySchema(schema))
+			{
 				T item = new T();
 				item.LoadFromDict(pair.Key, (Dictionary<string, object>)pair.Value);
 				list.Add(item);

@@ -24,7 +24,8 @@ namespace GameDataEditor
 			if (dataDictionary != null)
 				return true;
 			TextAsset dataFile = Resources.Load<TextAsset>(dataFilePath);
-			if (dataFile == null) {
+			if (dataFile == null)
+			{
 				Debug.LogError("GDEDataManager: data file not found: " + dataFilePath);
 				return false;
 			}
@@ -34,8 +35,10 @@ namespace GameDataEditor
 		}
 
 		/// <summary>All items of the data file by data key; loads the file on first use.</summary>
-		public static Dictionary<string, object> DataDictionary {
-			get {
+		public static Dictionary<string, object> DataDictionary
+		{
+			get
+			{
 				if (dataDictionary == null)
 					Init(DefaultDataFile);
 				return dataDictionary;
@@ -55,7 +58,8 @@ namespace GameDataEditor
 		public static Dictionary<string, object> GetAllDataBySchema(string schema)
 		{
 			Dictionary<string, object> result = new Dictionary<string, object>();
-			foreach (KeyValuePair<string, object> pair in DataDictionary) {
+			foreach (KeyValuePair<string, object> pair in DataDictionary)
+			{
 				Dictionary<string, object> item = pair.Value as Dictionary<string, object>;
 				object itemSchema;
 				if (item != null && item.TryGetValue(SchemaKey, out itemSchema) && (itemSchema as string) == schema)
@@ -121,7 +125,8 @@ namespace GameDataEditor
 			if (!PlayerPrefs.HasKey(key))
 				return defaultValue;
 			List<T> value = new List<T>();
-			foreach (string itemKey in JsonSerializer.Deserialize<List<string>>(PlayerPrefs.GetString(key))) {
+			foreach (string itemKey in JsonSerializer.Deserialize<List<string>>(PlayerPrefs.GetString(key)))
+			{
 				T item;
 				DataDictionary.TryGetCustom(itemKey, out item);
 				value.Add(item);
@@ -142,7 +147,8 @@ namespace GameDataEditor
 		/// <summary>Objects become Dictionary&lt;string, object&gt;, arrays List&lt;object&gt;, whole numbers int (long if too big), other numbers double.</summary>
 		static object FromJson(JsonElement element)
 		{
-			switch (element.ValueKind) {
+			switch (element.ValueKind)
+			{
 			case JsonValueKind.Object:
 				Dictionary<string, object> dict = new Dictionary<string, object>();
 				foreach (JsonProperty property in element.EnumerateObject())

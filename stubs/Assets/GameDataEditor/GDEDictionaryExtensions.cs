@@ -68,7 +68,8 @@ namespace GameDataEditor
 			if (keys == null)
 				return false;
 			value = new List<T>();
-			foreach (object itemKey in keys) {
+			foreach (object itemKey in keys)
+			{
 				T item;
 				GDEDataManager.DataDictionary.TryGetCustom(itemKey as string, out item);
 				value.Add(item);
