@@ -350,7 +350,7 @@ public class MenuTests : EngineTest
 		Assert.False(hidden.gameObject.activeSelf);
 		Assert.True(shown.gameObject.activeSelf);
 
-		PointerEventData click = new PointerEventData(EventSystem.current);
+		PointerEventData click = new PointerEventData(null);
 		Assert.Contains("RestoreTransactions", Log(() => shown.OnPointerUp(click)));
 		Assert.Contains("OpenTwitter", Log(() => twitter.OnPointerUp(click)));
 	}

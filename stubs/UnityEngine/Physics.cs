@@ -6,11 +6,6 @@ namespace UnityEngine
 	{
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
 		{
-			return Raycast(origin, direction, out hitInfo, Mathf.Infinity);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-		{
 			hitInfo = default(RaycastHit);
 			return false;
 		}

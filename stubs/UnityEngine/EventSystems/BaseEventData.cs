@@ -4,8 +4,6 @@ namespace UnityEngine.EventSystems
 	/// <summary>Data of an event sent by an EventSystem.</summary>
 	public class BaseEventData
 	{
-		public BaseEventData(EventSystem eventSystem) { currentEventSystem = eventSystem; }
-
-		public EventSystem currentEventSystem { get; private set; }
+		public BaseEventData(EventSystem eventSystem) { }
 	}
 }

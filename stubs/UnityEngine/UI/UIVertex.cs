@@ -6,9 +6,8 @@ namespace UnityEngine.UI
 	{
 		public Vector3 position;
 		public Color32 color;
-		public Vector2 uv0;
 
-		/// <summary>A vertex at the origin, white, with uv (0, 0).</summary>
-		public static UIVertex simpleVert = new UIVertex { position = Vector3.zero, color = new Color32(255, 255, 255, 255), uv0 = Vector2.zero };
+		/// <summary>A vertex at the origin, white.</summary>
+		public static UIVertex simpleVert = new UIVertex { position = Vector3.zero, color = new Color32(255, 255, 255, 255) };
 	}
 }
