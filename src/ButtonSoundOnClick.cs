@@ -20,6 +20,7 @@ public class ButtonSoundOnClick : MonoBehaviour,IPointerDownHandler
 
 	public void OnPointerDown (PointerEventData eventData)
 	{
+		source.Play();
 	}
 
 	#endregion

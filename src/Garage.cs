@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Garage scene controller: holds the car list and the index of the car on show. The instance
-/// registers itself as Garage.garage in Awake, for scripts that have no inspector reference.
+/// registers itself as Garage.garage in Awake, for scripts that have no inspector reference, and
+/// loads the data file's cars.
 /// </summary>
 public class Garage : MonoBehaviour
 {
@@ -18,5 +19,6 @@ public class Garage : MonoBehaviour
 	void Awake()
 	{
 		garage = this;
+		cars = GDEDataExtensions.GetDataList<GDECarData>();
 	}
 }

@@ -96,11 +96,10 @@ public class GetRewardAnim : MonoBehaviour
 		// With the defaults (2 s, 0.5), the rise takes 1 s, the flight 2*(1-0.5-0.1)=0.8 s and the
 		// fade 0.2 s.
 		float animtime2 = animTime * (1 - moveUpTimePecent - disappearTimepesent);
-		// Takes whichever FinalPosition is found. finalPositionType plays no part in choosing it
-		// here.
-		if (!useGoldPosition && FindObjectOfType<FinalPosition>() != null)
+		// Flies to the FinalPosition of finalPositionType.
+		if (!useGoldPosition && FinalPosition.GetFinalPosition(finalPositionType) != null)
 		{
-			Transform targetpotson = FindObjectOfType<FinalPosition>().transform;
+			Transform targetpotson = FinalPosition.GetFinalPosition(finalPositionType).transform;
 			_targetObj.SetParent(targetpotson);
 			_targetObj.DOMove(targetpotson.position, animtime2).SetUpdate(true).OnComplete(()=>
 			{

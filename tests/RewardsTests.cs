@@ -5,12 +5,13 @@ using DarkTonic.MasterAudio;
 using GameDataEditor;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Issue 5: daily bonus, reward animations and counters, skills and idle car earnings.
+/// Daily bonus, reward animations and counters, skills and idle car earnings.
 /// </summary>
 public class RewardsTests : EngineTest
 {
@@ -164,7 +165,7 @@ public class RewardsTests : EngineTest
 	// ---- rewards and counters ----
 
 	[Fact]
-	public void CoinRewardFliesCountsUpAndTheMoneyLabelFollowsTheProfile()
+	public void WatchedAdRewardFliesCountsUpAndTheMoneyLabelFollowsTheProfile()
 	{
 		Main.Sington();
 		MasterAudio audio = Make<MasterAudio>("MasterAudio");
@@ -186,10 +187,13 @@ public class RewardsTests : EngineTest
 		rewards.TargetText.text = "100";
 		rewards.TargetMultiText = Make<Text>("Multi", rewards);
 		rewards.TargetMultiText.text = "x2";
+		watch.adReward.AddListener(() => rewards.CoinRewardCoinWithAnim(100));
 		EngineHost.RunFrame();
 		Assert.Equal("1000", label.text.text);
 
-		rewards.CoinRewardCoinWithAnim(100);
+		watch.watchAdButton.onClick.Invoke(); // no ad ready: nothing granted
+		Assert.Equal(1000, User.money);
+		SDKManager.Instance().CompleteRewardAdForTest();
 		Assert.Equal(1100, User.money);
 		Assert.False(watch.watchAdButton.gameObject.activeSelf);
 		EngineHost.RunSeconds(0.7f);
@@ -213,6 +217,33 @@ public class RewardsTests : EngineTest
 		Assert.Equal(1, counter.transform.childCount);
 		EngineHost.RunSeconds(1.1f);
 		Assert.Equal(0, counter.transform.childCount);
+	}
+
+	[Fact]
+	public void ExpRewardFliesToTheExpCounter()
+	{
+		FinalPosition money = Make<FinalPosition>("MoneyCounter");
+		FinalPosition exp = Make<FinalPosition>("ExpCounter");
+		exp.positionType = FinalPosition.PositionType.Exp;
+		GetRewardAnim anim = Make<GetRewardAnim>("ExpAnim");
+		anim.finalPositionType = FinalPosition.PositionType.Exp;
+		anim.targetText = Make<Text>("Fly", anim).transform;
+		anim.PlayAnim();
+		EngineHost.RunSeconds(1.5f);
+		Assert.Equal(0, money.transform.childCount);
+		Assert.Equal(1, exp.transform.childCount);
+	}
+
+	[Fact]
+	public void ButtonPressPlaysTheClick()
+	{
+		ButtonSoundOnClick button = Make<ButtonSoundOnClick>("Button");
+		button.click = Resources.Load<AudioClip>("click");
+		EngineHost.RunFrame();
+		button.OnPointerDown(new PointerEventData(null));
+		AudioSource source = button.GetComponent<AudioSource>();
+		Assert.True(source.isPlaying);
+		Assert.Same(button.click, source.clip);
 	}
 
 	[Fact]
@@ -347,7 +378,6 @@ public class RewardsTests : EngineTest
 	{
 		Main.Sington();
 		Garage garage = Make<Garage>("Garage");
-		garage.cars = GDEDataExtensions.GetDataList<GDECarData>();
 		garage.nowCar = 1;
 		CarSkillCoin idle = Fill(Make<CarSkillCoin>("CarSkill"));
 		idle.diamonToCoin = 100;
