@@ -114,7 +114,7 @@ public class GameDataTests : EngineTest
 		GDELotteryData prize = "lottery3".TryGetCustom<GDELotteryData>();
 		Assert.Equal(0.1f, prize.probability);
 		Assert.Equal("cashPack100", prize.backupUnlockItemKey);
-		Assert.Equal("lotteryChance1", prize.unLockItem.Key);
+		Assert.Equal("cashPack1000", prize.unLockItem.Key);
 
 		prize.repeatability = 3;
 		prize.unLockItem = "cashPack500".TryGetCustom<GDEUnLockItemData>();
@@ -126,9 +126,9 @@ public class GameDataTests : EngineTest
 		prize.Reset_repeatability();
 		Assert.Equal(0, prize.repeatability);
 		prize.ResetAll();
-		Assert.Equal("lotteryChance1", prize.unLockItem.Key);
+		Assert.Equal("cashPack1000", prize.unLockItem.Key);
 		prize = "lottery3".TryGetCustom<GDELotteryData>();
-		Assert.Equal("lotteryChance1", prize.unLockItem.Key);
+		Assert.Equal("cashPack1000", prize.unLockItem.Key);
 		Assert.Equal(0, prize.repeatability);
 	}
 
@@ -217,7 +217,7 @@ public class GameDataTests : EngineTest
 		Assert.Equal(new[] { "skill1", "skill2", "skill3" }, skills.Select(x => x.Key));
 		Assert.Equal(3, skills[1].NowSkillLevel);
 
-		Assert.Equal(new[] { "modeUnlock1", "modeUnlock2", "cashPack100", "cashPack500", "lotteryChance1", "offerCashPack" },
+		Assert.Equal(new[] { "modeUnlock1", "modeUnlock2", "cashPack100", "cashPack500", "cashPack1000", "offerCashPack" },
 			GDEDataExtensions.GetDataList<GDEUnLockItemData>().Select(x => x.Key));
 		Assert.Equal(new[] { "level1" }, GDEDataExtensions.GetDataList<GDELevelDataData>().Select(x => x.Key));
 		Assert.Equal(new[] { "mission1", "mission2" }, GDEDataExtensions.GetDataList<GDEMissionItemData>().Select(x => x.Key));

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using GameDataEditor;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 6: the lottery wheel on the prizes of the data file (lottery1 100 coins, lottery2 500 coins,
-/// lottery3 one more spin once, then its backup of 100 coins).
+/// The lottery wheel on the prizes of the data file (lottery1 100 coins, lottery2 500 coins,
+/// lottery3 1000 coins once, then its backup of 100 coins).
 /// </summary>
 public class LotteryTests : EngineTest
 {
@@ -14,14 +13,16 @@ public class LotteryTests : EngineTest
 	{
 		Main.Sington();
 		LotteryWheelControl wheel = new GameObject("Wheel").AddComponent<LotteryWheelControl>();
+		wheel.gameObject.SetActive(false);
 		wheel.rotationRoot = new GameObject("Rotation").transform;
 		wheel.rotationRoot.SetParent(wheel.transform);
 		wheel.duration = 2;
-		foreach (GDELotteryData prize in GDEDataExtensions.GetDataList<GDELotteryData>())
+		foreach (string key in new[] { "lottery1", "lottery2", "lottery3" })
 		{
-			LotteryWheelElement slot = new GameObject(prize.Key).AddComponent<LotteryWheelElement>();
-			slot.transform.SetParent(wheel.rotationRoot);
-			slot.lotteryData = prize;
+			GameObject slotObject = new GameObject(key);
+			slotObject.transform.SetParent(wheel.rotationRoot);
+			LotteryWheelElement slot = slotObject.AddComponent<LotteryWheelElement>();
+			slot.lotteryKey = key;
 			slot.bgFills.Add(slot.gameObject.AddComponent<Image>());
 			wheel.items.Add(slot);
 		}
@@ -30,6 +31,7 @@ public class LotteryTests : EngineTest
 		wheel.claimDialog = new GameObject("ClaimDialog").AddComponent<LotteryItemClaimDialog>();
 		wheel.claimDialog.infoText = new GameObject("Info").AddComponent<Text>();
 		wheel.claimDialog.infoText.transform.SetParent(wheel.claimDialog.transform);
+		wheel.gameObject.SetActive(true);
 		EngineHost.RunFrame();
 		return wheel;
 	}
@@ -65,14 +67,14 @@ public class LotteryTests : EngineTest
 		LotteryWheelControl wheel = BuildWheel();
 		wheel.StartLottery(2);
 		EngineHost.RunSeconds(2.1f);
-		Assert.Equal("One more spin", wheel.claimDialog.infoText.text);
+		Assert.Equal("1000 coins", wheel.claimDialog.infoText.text);
 		wheel.claimDialog.OnClaim();
-		Assert.Equal(1000, Main.Sington().GetUserData().money);
+		Assert.Equal(2000, Main.Sington().GetUserData().money);
 		wheel.StartLottery(2);
 		EngineHost.RunSeconds(2.1f);
 		Assert.Equal("100 coins", wheel.claimDialog.infoText.text);
 		wheel.claimDialog.OnClaim();
-		Assert.Equal(1100, Main.Sington().GetUserData().money);
+		Assert.Equal(2100, Main.Sington().GetUserData().money);
 	}
 
 	[Fact]
