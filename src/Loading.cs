@@ -1,8 +1,10 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Loads a scene by way of the loading scene: the loading scene opens at once, and this component,
-/// living in it, starts the asynchronous load of the target; the switch destroys it with its scene.
+/// Loads a scene by way of the loading scene: the loading scene opens at the next frame, and this
+/// component, kept through that switch, starts the asynchronous load of the target there and
+/// removes itself once the target is loaded.
 /// </summary>
 public class Loading : MonoBehaviour
 {
@@ -15,11 +17,12 @@ public class Loading : MonoBehaviour
 	{
 		targetScene = sceneName;
 		Application.LoadLevel(loadingSceneName);
-		new GameObject("Loading").AddComponent<Loading>();
+		DontDestroyOnLoad(new GameObject("Loading").AddComponent<Loading>());
 	}
 
-	void Start()
+	IEnumerator Start()
 	{
-		Application.LoadLevelAsync(targetScene);
+		yield return Application.LoadLevelAsync(targetScene);
+		Destroy(gameObject);
 	}
 }

@@ -15,6 +15,13 @@ public abstract class EngineTest : IDisposable
 		EngineHost.Reset();
 	}
 
+	/// <summary>Loads a scene and runs the frame that switches to it.</summary>
+	protected static void Scene(string name)
+	{
+		Application.LoadLevel(name);
+		EngineHost.RunFrame();
+	}
+
 	public void Dispose()
 	{
 		EngineHost.Reset();

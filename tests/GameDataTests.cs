@@ -23,7 +23,7 @@ public class GameDataTests : EngineTest
 	public void UserDataLoadsSavesReloadsAndResets()
 	{
 		Main main = Main.Sington();
-		Application.LoadLevel("Garage");
+		Scene("Garage");
 		Assert.Same(main, Main.Sington());
 		GDEUserDataData user = main.GetUserData();
 		Assert.Equal(1000, user.money);

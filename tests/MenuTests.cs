@@ -71,7 +71,7 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void Cover_StartHidesSocialAndOpensItOnlyOnTheFirstLaunch()
 	{
-		Application.LoadLevel("Cover");
+		Scene("Cover");
 		Cover cover = BuildModeScene<Cover>();
 		Assert.True(panels["Social"].activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("FirstOpen"));
@@ -79,7 +79,7 @@ public class MenuTests : EngineTest
 		Assert.Equal(Cover.ModeType.Career, cover.selectedType);
 		Assert.Equal("C unlock: Unlock Level Mode Now?", Shown(cover));
 
-		Application.LoadLevel("Cover");
+		Scene("Cover");
 		BuildModeScene<Cover>();
 		Assert.False(panels["Social"].activeSelf);
 	}
@@ -96,9 +96,8 @@ public class MenuTests : EngineTest
 		cover.FreeRunSelected();
 		Assert.Equal("F unlock: Unlock Free Run Mode Now?", Shown(cover));
 
-		ModeInfo.GetSington().CareerModeIsUnlock = true;
 		cover.CareerSelected();
-		Assert.Equal("C play: Level Mode Unlocked", Shown(cover));
+		Assert.Equal("C unlock: Unlock Level Mode Now?", Shown(cover));
 		Assert.Equal(2, PlayerPrefs.GetInt("LastChooseModeType"));
 	}
 
@@ -124,33 +123,40 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void Cover_PlayGoesThroughLoadingToLevel1OnTheFirstPlayAndToTheGarageLater()
 	{
-		Application.LoadLevel("Cover");
+		Scene("Cover");
 		Cover cover = BuildModeScene<Cover>();
 		Main.Sington().GetUserData().nowlevel = 5;
 
-		// Free run never takes the first-play shortcut.
+		// Free run, once bought, never takes the first-play shortcut.
 		cover.FreeRunSelected();
+		cover.UnlockMoneyByMoney();
+		SDKManager.Instance().CompletePurchaseForTest();
 		cover.PlayButtonClicked();
+		EngineHost.RunFrame();
 		Assert.Equal("Loading", Application.loadedLevelName);
-		EngineHost.RunFrames(6);
+		EngineHost.RunFrames(5);
 		Assert.Equal("Garage", Application.loadedLevelName);
 		Assert.Equal(ModeInfo.ModeType.Free, ModeInfo.GetSington().NowModeInfo);
 		Assert.Equal(0, PlayerPrefs.GetInt("FristTime"));
 
-		Application.LoadLevel("Cover");
+		Scene("Cover");
 		cover = BuildModeScene<Cover>();
+		cover.UnlockMoneyByMoney();
+		SDKManager.Instance().CompletePurchaseForTest();
+		Assert.Equal("C play: Level Mode Unlocked", Shown(cover));
 		cover.PlayButtonClicked();
 		EngineHost.RunFrames(6);
 		Assert.Equal("ingame", Application.loadedLevelName);
 		Assert.Equal(1, Main.Sington().GetUserData().nowlevel);
 		Assert.Equal(ModeInfo.ModeType.Career, ModeInfo.GetSington().NowModeInfo);
 
-		Application.LoadLevel("Cover");
+		Scene("Cover");
 		cover = BuildModeScene<Cover>();
 		Main.Sington().GetUserData().nowlevel = 4;
 		cover.PlayButtonClicked();
+		EngineHost.RunFrame();
 		Assert.Equal("Loading", Application.loadedLevelName);
-		EngineHost.RunFrames(6);
+		EngineHost.RunFrames(5);
 		Assert.Equal("Garage", Application.loadedLevelName);
 		Assert.Equal(4, Main.Sington().GetUserData().nowlevel);
 	}
@@ -158,7 +164,7 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void ModeSelect_ShowsTheChosenModeAndAPaidUnlockStartsItsPlay()
 	{
-		Application.LoadLevel("Garage");
+		Scene("Garage");
 		ModeSelect select = BuildModeScene<ModeSelect>();
 		Assert.Equal(ModeSelect.ModeType.Mission, select.selectedType);
 		Assert.Equal("M unlock: 现在解锁职业生涯?", Shown(select));
@@ -183,14 +189,15 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void ModeSelect_PlayWithNoFuelRefusesWithADialogThatLeadsToTheOilShop()
 	{
-		Application.LoadLevel("Garage");
+		Scene("Garage");
 		OilShopProbe shop = new GameObject("OilShop").AddComponent<OilShopProbe>();
 		NotificationCenter.DefaultCenter.AddObserver(shop, "OnBuyOil");
-		ModeInfo.GetSington().MissionModeIsUnlock = true;
 		ModeSelect select = BuildModeScene<ModeSelect>();
 		OilAdder.GetSington().oil = 0;
 
-		select.PlayButtonClicked();
+		// The paid unlock presses play.
+		select.UnlockMoneyByMoney();
+		SDKManager.Instance().CompletePurchaseForTest();
 		EngineHost.RunFrame();
 		Assert.Equal("Garage", Application.loadedLevelName);
 		Assert.Single(UnityEngine.Object.FindObjectsOfType<InfoWindowsCtrl>());
@@ -207,8 +214,7 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void ModeSelect_PlayOpensLevelSelectForCareerOrLoadsTheIngameScene()
 	{
-		Application.LoadLevel("Garage");
-		ModeInfo.GetSington().FreeModeIsUnlock = true;
+		Scene("Garage");
 		ModeSelect select = BuildModeScene<ModeSelect>("LevelSelect");
 		UITween.SetTweenHide("LevelSelect");
 		Main.Sington().GetUserData().nowlevel = 3;
@@ -224,9 +230,11 @@ public class MenuTests : EngineTest
 
 		OilAdder.GetSington().oil = OilAdder.maxOil;
 		select.FreeRunSelected();
-		select.PlayButtonClicked();
+		select.UnlockMoneyByMoney();
+		SDKManager.Instance().CompletePurchaseForTest();
+		EngineHost.RunFrame();
 		Assert.Equal("Loading", Application.loadedLevelName);
-		EngineHost.RunFrames(6);
+		EngineHost.RunFrames(5);
 		Assert.Equal("ingame", Application.loadedLevelName);
 		Assert.Equal(ModeInfo.ModeType.Free, ModeInfo.GetSington().NowModeInfo);
 		Assert.Equal(1, Main.Sington().GetUserData().nowlevel);
@@ -300,7 +308,7 @@ public class MenuTests : EngineTest
 	{
 		GameObject prefab = new GameObject("ExitDialog");
 		EngineHost.RegisterResource("ExitDialog", prefab);
-		Application.LoadLevel("Cover");
+		Scene("Cover");
 		CheckExitGame check = new GameObject("Exit").AddComponent<CheckExitGame>();
 		check.exitGamePrefab = prefab;
 		Func<int> dialogs = () => UnityEngine.Object.FindObjectsOfType<GameObject>().Count(go => go != null && go.name == "ExitGame");
@@ -312,7 +320,7 @@ public class MenuTests : EngineTest
 		Assert.Equal(1, dialogs());
 
 
-		Application.LoadLevel("Loading");
+		Scene("Loading");
 		check = new GameObject("Exit").AddComponent<CheckExitGame>();
 		check.exitGamePrefab = prefab;
 		EngineHost.PressKey(KeyCode.Escape);
@@ -378,7 +386,7 @@ public class MenuTests : EngineTest
 	public void SDKDemoScene_SwitchesScenesShowsTheTimeScaleAndCompletesALevel()
 	{
 		SDKDemoScene.count = 0;
-		Application.LoadLevel("Cover");
+		Scene("Cover");
 		GameObject go = new GameObject("Demo");
 		go.SetActive(false);
 		SDKDemoScene demo = go.AddComponent<SDKDemoScene>();
@@ -402,6 +410,7 @@ public class MenuTests : EngineTest
 		Assert.Contains("Show Winmenu Buttons", log);
 
 		demo.LoadGameScene();
+		EngineHost.RunFrame();
 		Assert.Equal("ingame", Application.loadedLevelName);
 		Assert.True(demo == null);
 	}
@@ -409,7 +418,7 @@ public class MenuTests : EngineTest
 	SceneLoading BuildSceneLoading(bool withProgress)
 	{
 		EngineHost.SceneNames.AddRange(new[] { "Cover", "Garage", "ingame" });
-		Application.LoadLevel("Garage");
+		Scene("Garage");
 		SceneLoading loading = new GameObject("SceneLoading").AddComponent<SceneLoading>();
 		loading.sceneListPrefa = new SceneLoadingList();
 		loading.sceneListPrefa.sceneList.AddRange(EngineHost.SceneNames);
@@ -433,10 +442,12 @@ public class MenuTests : EngineTest
 		Assert.Equal("Garage", dropdown.Value);
 
 		dropdown.OnValueChanged(2);
+		EngineHost.RunFrame();
 		Assert.Equal("ingame", Application.loadedLevelName);
 
 		loading = BuildSceneLoading(false);
 		loading.LoadScene("");
+		EngineHost.RunFrame();
 		Assert.Equal("Cover", Application.loadedLevelName);
 	}
 

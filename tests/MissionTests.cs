@@ -150,7 +150,7 @@ public class MissionTests : EngineTest
 	public void TimeSystem_RunsOnlyInMissionModeInTheIngameSceneAndSavesItself()
 	{
 		ModeInfo.GetSington().NowModeInfo = ModeInfo.ModeType.Mission;
-		Application.LoadLevel("ingame");
+		Scene("ingame");
 		TimeSystem clock = TimeSystem.GetSingle();
 		Assert.Equal("09:00", clock.GetTodayTime()); // a new game starts at 9 in the morning
 		EngineHost.RunSeconds(10f);
@@ -158,7 +158,7 @@ public class MissionTests : EngineTest
 		double saved = clock.nowTime;
 		Assert.Equal(saved.ToString(), PlayerPrefs.GetString("Lastime"));
 
-		Application.LoadLevel("Garage");
+		Scene("Garage");
 		clock = TimeSystem.GetSingle(); // the clock went with the scene and reads the saved time back
 		EngineHost.RunSeconds(2f);
 		Assert.Equal(saved, clock.nowTime); // and stands still outside the ingame scene

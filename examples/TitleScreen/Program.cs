@@ -10,6 +10,7 @@ static class Program
 	static void Main()
 	{
 		Application.LoadLevel("Cover");
+		EngineHost.RunFrame();
 
 		GameObject canvas = new GameObject("Canvas");
 		GameObject social = null;

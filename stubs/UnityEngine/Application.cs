@@ -20,12 +20,12 @@ namespace UnityEngine
 			EngineHost.QuitRequested = true;
 		}
 
-		/// <summary>Switches scene at once.</summary>
-		public static void LoadLevel(string name) { PlayerLoop.SwitchScene(name, EngineHost.SceneNames.IndexOf(name)); }
+		/// <summary>Switches scene at the start of the next frame.</summary>
+		public static void LoadLevel(string name) { PlayerLoop.nextScene = (name, EngineHost.SceneNames.IndexOf(name)); }
 
 		public static void LoadLevel(int index)
 		{
-			if (CheckIndex(index)) PlayerLoop.SwitchScene(EngineHost.SceneNames[index], index);
+			if (CheckIndex(index)) PlayerLoop.nextScene = (EngineHost.SceneNames[index], index);
 		}
 
 		public static AsyncOperation LoadLevelAsync(string name) { return StartLoad(name, EngineHost.SceneNames.IndexOf(name)); }

@@ -7,9 +7,9 @@ namespace UnityEngine
 	/// <summary>
 	/// NOT part of Unity: the stand-in's own host API. A test or program builds objects, runs the
 	/// player loop frame by frame and feeds input here.
-	/// Frame order: time advances (FrameTime unscaled, times Time.timeScale scaled); async scene loads
-	/// step; pending Start calls; Update of enabled scripts on active objects; due Invoke/InvokeRepeating
-	/// calls; coroutines resumed; OnGUI; end of frame: Destroy()ed objects removed (OnDisable, OnDestroy).
+	/// Frame order: time advances (FrameTime unscaled, times Time.timeScale scaled); a scene asked for
+	/// by Application.LoadLevel switches; async scene loads step; pending Start calls; Update of enabled
+	/// scripts on active objects; due Invoke/InvokeRepeating calls; coroutines resumed; OnGUI; end of frame: Destroy()ed objects removed (OnDisable, OnDestroy).
 	/// Trigger messages: send them with Unity's own go.SendMessage("OnTriggerEnter", collider).
 	/// Prefabs: RegisterResource takes a GameObject out of the scene like a prefab asset (no messages,
 	/// not found by FindObjectOfType, kept through scene switches); register it before adding its
@@ -30,7 +30,7 @@ namespace UnityEngine
 		public static Vector3 MousePosition;
 		public static int TouchCount;
 
-		/// <summary>Raised after Application.LoadLevel switched scene, so the host can build that scene.</summary>
+		/// <summary>Raised after a scene switch, so the host can build that scene.</summary>
 		public static event Action<string> SceneLoaded;
 
 		/// <summary>Leaves the engine fresh: every object dropped at once without messages (all compare

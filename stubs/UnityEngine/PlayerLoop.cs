@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	/// <summary>
 	/// The stand-in's scene and frame loop (internal; EngineHost drives it). Frame order: time
-	/// advances; async scene loads step; pending Start calls; Update; due Invoke calls; coroutines;
+	/// advances; a scene asked for by LoadLevel switches; async scene loads step; pending Start calls; Update; due Invoke calls; coroutines;
 	/// OnGUI; end of frame: Destroy()ed objects removed (OnDisable, OnDestroy).
 	/// </summary>
 	internal static class PlayerLoop
@@ -15,6 +15,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<(MonoBehaviour owner, string method, double due, float rate)> invokes = new List<(MonoBehaviour, string, double, float)>();
 		internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
+		internal static (string name, int index)? nextScene;
 		static readonly List<Object> destroyQueue = new List<Object>();
 		static readonly HashSet<Object> dying = new HashSet<Object>();
 
@@ -22,6 +23,11 @@ namespace UnityEngine
 		{
 			Time.Advance();
 			Input.BeginFrame();
+			if (nextScene is (string name, int index))
+			{
+				nextScene = null;
+				SwitchScene(name, index);
+			}
 			foreach (AsyncOperation load in loads.ToArray()) load.Step();
 
 			foreach (MonoBehaviour b in behaviours.ToArray())
@@ -124,7 +130,7 @@ namespace UnityEngine
 				if (co.owner == b) co.Finish();
 		}
 
-		/// <summary>Application.LoadLevel: destroys every root object not kept with DontDestroyOnLoad,
+		/// <summary>The scene switch: destroys every root object not kept with DontDestroyOnLoad,
 		/// sets the level, raises EngineHost.SceneLoaded and sends OnLevelWasLoaded to the survivors.</summary>
 		internal static void SwitchScene(string name, int index)
 		{
@@ -152,6 +158,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			invokes.Clear();
 			loads.Clear();
+			nextScene = null;
 			destroyQueue.Clear();
 			dying.Clear();
 		}
