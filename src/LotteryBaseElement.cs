@@ -7,11 +7,11 @@ using UnityEngine;
 /// </summary>
 public class LotteryBaseElement : MonoBehaviour
 {
-	public string lotteryKey;
-	public GDELotteryData lotteryData;
+    public string lotteryKey;
+    public GDELotteryData lotteryData;
 
-	void Awake()
-	{
-		lotteryData = lotteryKey.TryGetCustom<GDELotteryData>();
-	}
+    void Awake()
+    {
+        lotteryData = lotteryKey.TryGetCustom<GDELotteryData>();
+    }
 }

@@ -11,13 +11,11 @@ namespace UnityEngine
 		public static bool isPlaying { get { return true; } }
 
 		public static string loadedLevelName { get; internal set; } = "";
-		public static int loadedLevel { get; internal set; } = -1;
 
-		/// <summary>Logs the request and sets EngineHost.QuitRequested; the host decides to stop.</summary>
+		/// <summary>Logs the request; the host decides to stop.</summary>
 		public static void Quit()
 		{
 			Debug.Log("Application.Quit");
-			EngineHost.QuitRequested = true;
 		}
 
 		/// <summary>Switches scene at the start of the next frame.</summary>

@@ -24,9 +24,6 @@ namespace UnityEngine
 		/// <summary>The build settings' scene list: Application.LoadLevel(int) indexes it.</summary>
 		public static List<string> SceneNames = new List<string>();
 
-		/// <summary>Set by Application.Quit().</summary>
-		public static bool QuitRequested;
-
 		public static Vector3 MousePosition;
 		public static int TouchCount;
 
@@ -45,10 +42,8 @@ namespace UnityEngine
 			GUILayout.s_Pending.Clear();
 			Time.Reset();
 			Application.loadedLevelName = "";
-			Application.loadedLevel = -1;
 			FrameTime = 0.02f;
 			SceneNames = new List<string>();
-			QuitRequested = false;
 			MousePosition = Vector3.zero;
 			TouchCount = 0;
 			SceneLoaded = null;
@@ -72,9 +67,6 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key) { Input.s_PendingKeys.Add(key); }
 
 		public static void SetAxis(string name, float value) { Input.s_Axes[name] = value; }
-
-		/// <summary>Input.GetMouseButtonDown(button) is true during the next frame only.</summary>
-		public static void PressMouseButton(int button) { Input.s_PendingButtons.Add(button); }
 
 		/// <summary>GUILayout.Button(label) returns true in the OnGUI calls of the next frame.</summary>
 		public static void ClickGUIButton(string label) { GUILayout.s_Pending.Add(label); }

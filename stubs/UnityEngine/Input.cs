@@ -4,36 +4,31 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	/// <summary>
-	/// Input fed by the host (EngineHost.PressKey, SetAxis, PressMouseButton, MousePosition,
-	/// TouchCount). A press counts as down (and held) during the next frame only.
+	/// Input fed by the host (EngineHost.PressKey, SetAxis, MousePosition, TouchCount). A
+	/// key press counts as down during the next frame only; no mouse button is fed.
 	/// </summary>
 	public static class Input
 	{
 		internal static readonly HashSet<KeyCode> s_PendingKeys = new HashSet<KeyCode>();
-		internal static readonly HashSet<int> s_PendingButtons = new HashSet<int>();
 		internal static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
 		static readonly HashSet<KeyCode> s_Keys = new HashSet<KeyCode>();
-		static readonly HashSet<int> s_Buttons = new HashSet<int>();
 
 		public static float GetAxis(string axisName) { return s_Axes.TryGetValue(axisName, out float value) ? value : 0f; }
 		public static bool GetKeyDown(KeyCode key) { return s_Keys.Contains(key); }
-		public static bool GetMouseButtonDown(int button) { return s_Buttons.Contains(button); }
+		public static bool GetMouseButtonDown(int button) { return false; }
 		public static Vector3 mousePosition { get { return EngineHost.MousePosition; } }
 		public static int touchCount { get { return EngineHost.TouchCount; } }
 
 		internal static void BeginFrame()
 		{
 			s_Keys.UnionWith(s_PendingKeys);
-			s_Buttons.UnionWith(s_PendingButtons);
 			s_PendingKeys.Clear();
-			s_PendingButtons.Clear();
 			GUILayout.BeginFrame();
 		}
 
 		internal static void EndFrame()
 		{
 			s_Keys.Clear();
-			s_Buttons.Clear();
 			GUILayout.EndFrame();
 		}
 
@@ -41,7 +36,6 @@ namespace UnityEngine
 		{
 			EndFrame();
 			s_PendingKeys.Clear();
-			s_PendingButtons.Clear();
 			s_Axes.Clear();
 		}
 	}

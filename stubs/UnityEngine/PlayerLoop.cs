@@ -137,7 +137,6 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (!go.m_Destroyed && go.m_Transform.m_Parent == null && !go.m_KeepOnLoad && !go.m_Asset) DestroyNow(go, true);
 			Application.loadedLevelName = name;
-			Application.loadedLevel = index;
 			MonoBehaviour[] survivors = behaviours.ToArray();
 			EngineHost.RaiseSceneLoaded(name);
 			foreach (MonoBehaviour b in survivors)
