@@ -76,35 +76,5 @@ namespace GameDataEditor
 			_moneyOilAdd = GDEDataManager.GetFloat( _key + "_" + moneyOilAddKey, _moneyOilAdd );
 			_diamonOilAdd = GDEDataManager.GetFloat( _key + "_" + diamonOilAddKey, _diamonOilAdd );
 		}
-
-		public void Reset_isunlcok() {
-			GDEDataManager.ResetToDefault( _key, isunlcokKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			dict.TryGetBool( isunlcokKey, out _isunlcok );
-		}
-
-		public void Reset_moneyOilAdd() {
-			GDEDataManager.ResetToDefault( _key, moneyOilAddKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			dict.TryGetFloat( moneyOilAddKey, out _moneyOilAdd );
-		}
-
-		public void Reset_diamonOilAdd() {
-			GDEDataManager.ResetToDefault( _key, diamonOilAddKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			dict.TryGetFloat( diamonOilAddKey, out _diamonOilAdd );
-		}
-
-		public void ResetAll() {
-			GDEDataManager.ResetToDefault( _key, isunlcokKey );
-			GDEDataManager.ResetToDefault( _key, moneyOilAddKey );
-			GDEDataManager.ResetToDefault( _key, diamonOilAddKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			LoadFromDict( _key, dict );
-		}
 	}
 }

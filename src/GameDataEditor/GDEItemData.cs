@@ -23,11 +23,5 @@ namespace GameDataEditor
 		public override void LoadFromSavedData( string dataKey ) {
 			_key = dataKey;
 		}
-
-		/// <summary>
-		/// No fields, so nothing is saved and nothing needs resetting.
-		/// </summary>
-		public void ResetAll() {
-		}
 	}
 }
