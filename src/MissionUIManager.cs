@@ -1,9 +1,13 @@
+using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using GameDataEditor;
 
 /// <summary>
-/// Mission-list UI: the Accept button is usable only for an acceptable job, otherwise the
-/// watch-ad group shows; tracks the selected entry and centres the map on its start point.
+/// Mission-list UI: lists the picked missions, the Accept button is usable only for an acceptable
+/// job, otherwise the watch-ad group shows; tracks the selected entry, centres the map on its start
+/// point, and shows the accepted mission.
 /// </summary>
 public class MissionUIManager : MonoBehaviour
 {
@@ -12,10 +16,18 @@ public class MissionUIManager : MonoBehaviour
 	public Button acceptButton;
 	public GameObject watchAdGroup;
 	/// <summary>
-	/// Set in the inspector to the entry selected at start: MissionItem clears the previous
-	/// selection before storing the new one.
+	/// The first entry is selected at start: MissionItem clears the previous selection before
+	/// storing the new one.
 	/// </summary>
 	public MissionItem missionItemSelected;
+	/// <summary>
+	/// Each listed mission is a clone of the (inactive) template, beside it under its parent.
+	/// </summary>
+	public MissionItem itemTemplate;
+	/// <summary>
+	/// The entry with isShowItem that shows the accepted mission.
+	/// </summary>
+	public MissionItem showItem;
 	/// <summary>
 	/// The map content, and its point markers named after the GDEMissionPointData keys.
 	/// </summary>
@@ -25,6 +37,62 @@ public class MissionUIManager : MonoBehaviour
 	void Awake()
 	{
 		single = this;
+	}
+
+	/// <summary>
+	/// Lists the missions whose keys CarInfo keeps; all the data file's missions are picked afresh
+	/// when TimeSystem says the list is due for a refresh.
+	/// </summary>
+	void Start()
+	{
+		acceptButton.onClick.AddListener(AcceptMission);
+		CarInfo info = CarInfo.GetSingle();
+		if (TimeSystem.GetSingle().CanAutoFreshDataList)
+		{
+			info.MissionItems = string.Join(",", GDEDataExtensions.GetDataList<GDEMissionItemData>().Select(m => m.Key));
+			PlayerPrefs.SetString(TimeSystem.GetSingle().lastRefreshTime, ((DateTime.Now.DayOfYear * 24 * 3600) + DateTime.Now.TimeOfDay.TotalSeconds).ToString());
+		}
+		foreach (string key in info.MissionItems.Split(','))
+		{
+			MissionItem item = Instantiate(itemTemplate);
+			item.transform.SetParent(itemTemplate.transform.parent);
+			item.itemData = key.TryGetCustom<GDEMissionItemData>();
+			item.IntiItem();
+			item.gameObject.SetActive(true);
+			if (missionItemSelected == null)
+			{
+				missionItemSelected = item;
+				item.SetBgSprite(true);
+			}
+		}
+		if (info.IsHaveMission)
+			ShowNowMission();
+	}
+
+	/// <summary>
+	/// Accept: the selected mission becomes the saved current one, its time limit (if any) starts
+	/// and its trailer is hitched; the drive is saved with the trailer where it stands.
+	/// </summary>
+	public void AcceptMission()
+	{
+		GDEMissionItemData mission = missionItemSelected.itemData;
+		CarInfo info = CarInfo.GetSingle();
+		info.IsHaveMission = true;
+		info.NowMissionKey = mission.Key;
+		info.NowSourcePointKey = mission.StartPoint;
+		if (mission.LimitTime > 0)
+			TimeSystem.GetSingle().SetTargetTime(mission.LimitTime);
+		info.IsHaveLoader = true;
+		MissionManager.single.HitchTrailer(mission);
+		MissionManager.single.SaveCarPosition();
+		MissionManager.single.SaveTrailerPosition();
+		ShowNowMission();
+	}
+
+	void ShowNowMission()
+	{
+		showItem.itemData = CarInfo.GetSingle().NowMissionKey.TryGetCustom<GDEMissionItemData>();
+		showItem.IntiItem();
 	}
 
 	public void ToggleButtonCanClicked(Button button, bool canClick)

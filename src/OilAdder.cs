@@ -1,14 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// The truck's fuel, saved in PlayerPrefs as the amount used from a full tank. At a gas station
-/// fuel use stops and oil can be bought.
+/// The truck's fuel, kept in the player's profile (gameOil, up to MaxOil). At a gas station fuel
+/// use stops and oil can be bought.
 /// </summary>
 public class OilAdder
 {
-	const string usedOilKey = "UsedOil";
-	public const float maxOil = 100f;
-
 	static OilAdder sington;
 
 	public static OilAdder GetSington()
@@ -22,17 +19,17 @@ public class OilAdder
 
 	public bool isInGasStation;
 	/// <summary>
-	/// While false, driving uses no fuel.
+	/// While false, driving uses no fuel (MissionManager counts the use).
 	/// </summary>
 	public bool decreaseOil = true;
 
 	/// <summary>
-	/// Fuel left, from 0 to maxOil.
+	/// Fuel left, from 0 to the profile's MaxOil.
 	/// </summary>
 	public float oil
 	{
-		get { return maxOil - PlayerPrefs.GetFloat(usedOilKey); }
-		set { PlayerPrefs.SetFloat(usedOilKey, maxOil - Mathf.Clamp(value, 0, maxOil)); }
+		get { return Main.Sington().GetUserData().gameOil; }
+		set { Main.Sington().GetUserData().gameOil = Mathf.Clamp(value, 0, Main.Sington().GetUserData().MaxOil); }
 	}
 
 	/// <summary>

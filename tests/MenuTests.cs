@@ -222,7 +222,7 @@ public class MenuTests : EngineTest
 		Assert.Equal("Garage", Application.loadedLevelName);
 		Assert.Null(InfoWindowsCtrl.sington);
 
-		OilAdder.GetSington().oil = OilAdder.maxOil;
+		OilAdder.GetSington().oil = 100;
 		select.FreeRunSelected();
 		select.PlayButtonClicked();
 		Assert.Equal("Loading", Application.loadedLevelName);

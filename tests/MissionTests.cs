@@ -7,11 +7,14 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Mission mode (issue 7): mission entries, the in-game clock, the saved car state, parking and stop
+/// Mission mode: the mission board, the saved drive, fuel, mission entries, the in-game clock, the saved car state, parking and stop
 /// points, riding and the in-game UI, built as the ingame scene holds them.
 /// </summary>
 public class MissionTests : EngineTest
 {
+	/// <summary>The chosen mode outlives a test; each starts outside mission mode.</summary>
+	public MissionTests() { ModeInfo.GetSington().NowModeInfo = ModeInfo.ModeType.Career; }
+
 	/// <summary>Stands in for the listeners of the posted notifications.</summary>
 	class Listener : MonoBehaviour
 	{
@@ -70,15 +73,14 @@ public class MissionTests : EngineTest
 		}
 	}
 
-	static MissionItem Entry(string key, bool isShowItem = false)
+	/// <summary>A mission entry: the board's inactive template, or its current-mission entry.</summary>
+	static MissionItem Entry(Component parent, bool isShowItem = false)
 	{
-		GameObject go = new GameObject(key);
+		GameObject go = Go(isShowItem ? "Current" : "Template", parent);
 		go.SetActive(false);
 		go.AddComponent<Image>();
 		go.AddComponent<Button>();
 		MissionItem item = go.AddComponent<MissionItem>();
-		item.itemData = key.TryGetCustom<GDEMissionItemData>();
-		item.autoInti = true;
 		item.isShowItem = isShowItem;
 		item.selectedBg = Resources.Load<Sprite>("Bg/selected");
 		item.unselectedBg = Resources.Load<Sprite>("Bg/unselected");
@@ -87,15 +89,28 @@ public class MissionTests : EngineTest
 		Fill(row);
 		item.skillPrefab = row.gameObject;
 		Fill(item);
-		go.SetActive(true);
+		go.SetActive(isShowItem);
 		return item;
 	}
 
-	[Fact]
-	public void MissionItem_ShowsTheEntryAndSelectingItUpdatesTheMissionUI()
+	/// <summary>The ingame scene in mission mode: the in-game UI, the car, and the mission manager with
+	/// the trailers "1" and "2" (2.5 fuel a metre).</summary>
+	static CarParkUICtrl Drive()
 	{
-		Main.Sington();
-		Add<MissionManager>("MissionManager");
+		ModeInfo.GetSington().NowModeInfo = ModeInfo.ModeType.Mission;
+		CarParkUICtrl ui = UICtrl();
+		MissionManager missions = Add<MissionManager>("MissionManager");
+		missions.loader = Add<TrailerLoader>("Loader");
+		missions.loader.itemLoaders = new[] { Add<TrailerItem>("1"), Add<TrailerItem>("2") };
+		missions.loader.itemLoaders[1].oilCost = 2.5f;
+		return ui;
+	}
+
+	/// <summary>The mission board in that scene: Accept, the watch-ad group, the map with both points,
+	/// the entry template and the current-mission entry.</summary>
+	static MissionUIManager Board()
+	{
+		Drive();
 		MissionUIManager ui = Add<MissionUIManager>("MissionUI");
 		ui.acceptButton = Add<Button>("Accept");
 		ui.watchAdGroup = Go("WatchAd");
@@ -103,15 +118,28 @@ public class MissionTests : EngineTest
 		ui.mapPoints = new[] { Add<RectTransform>("point1", ui.map), Add<RectTransform>("point2", ui.map) };
 		ui.mapPoints[0].localPosition = new Vector3(100, 50, 0);
 		ui.mapPoints[1].localPosition = new Vector3(200, 50, 0);
-		MissionItem steel = Entry("mission1");
-		MissionItem container = Entry("mission2");
-		ui.missionItemSelected = steel;
-		EngineHost.RunSeconds(0.2f);
+		ui.itemTemplate = Entry(Go("List").transform);
+		new GameObject("NoSkill").AddComponent<UITween>();
+		ui.showItem = Entry(ui, true);
+		EngineHost.RunFrames(2);
+		return ui;
+	}
 
-		Assert.Equal("Container Run|Harbour Depot|point2|1200|2h", string.Join("|", container.missionName.text,
+	[Fact]
+	public void MissionUIManager_ListsTheDataFileMissionsAndSelectingOneUpdatesTheBoard()
+	{
+		MissionUIManager ui = Board();
+		MissionItem[] list = ui.itemTemplate.transform.parent.GetComponentsInChildren<MissionItem>();
+		Assert.Equal("mission1,mission2", CarInfo.GetSingle().MissionItems);
+		Assert.Equal(2, list.Length);
+		MissionItem steel = list[0], container = list[1];
+		Assert.Same(steel, ui.missionItemSelected); // the first entry starts selected
+		Assert.True(ui.acceptButton.enabled);
+
+		Assert.Equal("Container Run|Harbour Depot|point2|1200|0h", string.Join("|", container.missionName.text,
 			container.pointName.text, container.pointLogo.sprite.name, container.rewardPrice.text, container.timeLimit.text));
-		Assert.True(container.timeHide[0].activeSelf);
-		Assert.False(steel.timeHide[0].activeSelf); // mission1 has no time limit
+		Assert.True(steel.timeHide[0].activeSelf);
+		Assert.False(container.timeHide[0].activeSelf); // mission2 has no time limit
 		MissionSkillInfo[] rows = container.GetComponentsInChildren<MissionSkillInfo>();
 		Assert.Equal(new[] { "skill1 Driving Lv.2", "skill2 Economy Lv.1" },
 			rows.Select(r => r.name + " " + r.skillName.text + " " + r.levelText.text));
@@ -132,18 +160,77 @@ public class MissionTests : EngineTest
 		steel.GetComponent<Button>().onClick.Invoke();
 		Assert.True(ui.acceptButton.enabled);
 		Assert.False(ui.watchAdGroup.activeSelf || container.selectImage.gameObject.activeSelf);
-		Assert.Equal("mission1", MissionManager.single.nowMission.Key);
 		Assert.Equal(new Vector3(-100, -50, 0), ui.map.localPosition);
 
-		// The entry showing the current mission counts its time down and is not selectable.
-		new GameObject("NoSkill").AddComponent<UITween>();
-		TimeSystem.GetSingle().SetTargetTime(2);
-		MissionItem current = Entry("mission2", true);
-		EngineHost.RunSeconds(0.2f);
-		Assert.Equal("02:00", current.timeRemain.text);
+		// The picked missions stay until a refresh is due.
+		CarInfo.GetSingle().MissionItems = "mission2";
+		Application.LoadLevel("ingame");
+		EngineHost.RunFrame();
+		Assert.Equal("Container Run", Board().missionItemSelected.missionName.text);
+	}
+
+	[Fact]
+	public void MissionUIManager_AcceptSavesTheMissionShowsItsTimeLeftAndHitchesItsTrailer()
+	{
+		MissionUIManager ui = Board();
+		ui.acceptButton.onClick.Invoke(); // Steel Delivery, selected first
+		CarInfo info = CarInfo.GetSingle();
+		Assert.Equal("True mission1 point1 True", string.Join(" ", info.IsHaveMission, info.NowMissionKey, info.NowSourcePointKey, info.IsHaveLoader));
+		Assert.Equal("1", MissionManager.single.trailer.name);
+		EngineHost.RunSeconds(1f);
+		MissionItem current = ui.showItem;
+		Assert.Equal("Steel Delivery 02:00", current.missionName.text + " " + current.timeRemain.text);
 		Assert.True(current.needskillText.activeSelf && Find("NoSkill").activeSelf);
-		current.GetComponent<Button>().onClick.Invoke();
-		Assert.Same(steel, ui.missionItemSelected);
+		current.GetComponent<Button>().onClick.Invoke(); // the current-mission entry is not selectable
+		Assert.NotSame(current, ui.missionItemSelected);
+	}
+
+	/// <summary>Saves the mission with its trailer as accepted, as the Accept button does.</summary>
+	static CarInfo Accepted(string key)
+	{
+		CarInfo info = CarInfo.GetSingle();
+		info.IsHaveMission = info.IsHaveLoader = true;
+		info.NowMissionKey = key;
+		return info;
+	}
+
+	[Fact]
+	public void MissionManager_DrivingWithTheTrailerUsesFuelUntilTheTankIsEmpty()
+	{
+		Accepted("mission2");
+		Drive();
+		CarParkGameRule.single.userCar.isCanUse = true;
+		EngineHost.SetAxis("Vertical", 1);
+		EngineHost.RunSeconds(1f); // 10 metres at 2.5 a metre
+		Assert.InRange(Main.Sington().GetUserData().gameOil, 74f, 76f);
+		EngineHost.RunSeconds(4f);
+		Assert.Equal(0f, Main.Sington().GetUserData().gameOil);
+		Assert.False(OilAdder.GetSington().OilIsEnough());
+	}
+
+	[Fact]
+	public void MissionManager_AfterReloadingTheCarAndTrailerStandWhereSavedAndTheMaskFades()
+	{
+		CarInfo info = Accepted("mission1");
+		TimeSystem.GetSingle().SetTargetTime(2);
+		info.CarPosition = new Vector3(1, 0, 2);
+		info.CarAngle = new Vector3(0, 90, 0);
+		info.TrailerPosition = new Vector3(-4, 0, 2);
+		info.TrailerAngle = new Vector3(0, 80, 0);
+		Application.LoadLevel("ingame");
+		EngineHost.RunFrame();
+		CarParkUICtrl ui = Drive();
+		EngineHost.RunFrame();
+		Transform car = CarParkGameRule.single.userCar.transform, trailer = MissionManager.single.trailer;
+		Near(new Vector3(1, 0, 2), car.position);
+		Near(new Vector3(0, 90, 0), car.eulerAngles);
+		Assert.Equal("1", trailer.name);
+		Near(new Vector3(-4, 0, 2), trailer.position);
+		Near(new Vector3(0, 80, 0), trailer.eulerAngles);
+		Assert.Equal("mission1 02:00", MissionManager.single.nowMission.Key + " " + TimeSystem.GetSingle().GetLimitTime());
+		Assert.True(ui.blackmask.activeSelf);
+		EngineHost.RunSeconds(2.1f);
+		Assert.False(ui.blackmask.activeSelf);
 	}
 
 	[Fact]
