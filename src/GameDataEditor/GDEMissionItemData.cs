@@ -20,13 +20,7 @@ namespace GameDataEditor
 		private string _MissionName;
 		[SerializeField]
 		private string _StartPoint;
-		/// <summary>
-		/// Like every list field this has no change-tracking setter; call Set_RequireSkill to save edits.
-		/// </summary>
 		public List<GDESkillData> RequireSkill;
-		/// <summary>
-		/// Like every list field this has no change-tracking setter; call Set_LimitSkill to save edits.
-		/// </summary>
 		public List<int> LimitSkill;
 
 		public GDEMissionItemData( ) : base() {
@@ -95,13 +89,7 @@ namespace GameDataEditor
 			get { return _StartPoint; }
 		}
 
-		public void Set_RequireSkill() {
-			GDEDataManager.SetCustomList( _key + "_" + RequireSkillKey, RequireSkill );
-		}
 
-		public void Set_LimitSkill() {
-			GDEDataManager.SetIntList( _key + "_" + LimitSkillKey, LimitSkill );
-		}
 
 		public override void LoadFromDict( string dataKey, Dictionary<string, object> dict ) {
 			_key = dataKey;
@@ -128,71 +116,6 @@ namespace GameDataEditor
 			_StartPoint = GDEDataManager.GetString( _key + "_" + StartPointKey, _StartPoint );
 			RequireSkill = GDEDataManager.GetCustomList( _key + "_" + RequireSkillKey, RequireSkill );
 			LimitSkill = GDEDataManager.GetIntList( _key + "_" + LimitSkillKey, LimitSkill );
-		}
-
-		public void Reset_Reward() {
-			GDEDataManager.ResetToDefault( _key, RewardKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			dict.TryGetInt( RewardKey, out _Reward );
-		}
-
-		public void Reset_TrailType() {
-			GDEDataManager.ResetToDefault( _key, TrailTypeKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			dict.TryGetInt( TrailTypeKey, out _TrailType );
-		}
-
-		public void Reset_LimitTime() {
-			GDEDataManager.ResetToDefault( _key, LimitTimeKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			dict.TryGetFloat( LimitTimeKey, out _LimitTime );
-		}
-
-		public void Reset_MissionName() {
-			GDEDataManager.ResetToDefault( _key, MissionNameKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			dict.TryGetString( MissionNameKey, out _MissionName );
-		}
-
-		public void Reset_StartPoint() {
-			GDEDataManager.ResetToDefault( _key, StartPointKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			dict.TryGetString( StartPointKey, out _StartPoint );
-		}
-
-		public void Reset_RequireSkill() {
-			GDEDataManager.ResetToDefault( _key, RequireSkillKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			dict.TryGetCustomList( RequireSkillKey, out RequireSkill );
-			RequireSkill = GDEDataManager.GetCustomList( _key + "_" + RequireSkillKey, RequireSkill );
-			RequireSkill.ForEach( x => x.ResetAll() );
-		}
-
-		public void Reset_LimitSkill() {
-			GDEDataManager.ResetToDefault( _key, LimitSkillKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			dict.TryGetIntList( LimitSkillKey, out LimitSkill );
-		}
-
-		public void ResetAll() {
-			GDEDataManager.ResetToDefault( _key, RewardKey );
-			GDEDataManager.ResetToDefault( _key, TrailTypeKey );
-			GDEDataManager.ResetToDefault( _key, LimitTimeKey );
-			GDEDataManager.ResetToDefault( _key, MissionNameKey );
-			GDEDataManager.ResetToDefault( _key, StartPointKey );
-			GDEDataManager.ResetToDefault( _key, RequireSkillKey );
-			GDEDataManager.ResetToDefault( _key, LimitSkillKey );
-			Reset_RequireSkill();
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			LoadFromDict( _key, dict );
 		}
 	}
 }

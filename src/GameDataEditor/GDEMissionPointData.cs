@@ -60,27 +60,5 @@ namespace GameDataEditor
 			_LogoPath = GDEDataManager.GetString( _key + "_" + LogoPathKey, _LogoPath );
 			_FactoryName = GDEDataManager.GetString( _key + "_" + FactoryNameKey, _FactoryName );
 		}
-
-		public void Reset_LogoPath() {
-			GDEDataManager.ResetToDefault( _key, LogoPathKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			dict.TryGetString( LogoPathKey, out _LogoPath );
-		}
-
-		public void Reset_FactoryName() {
-			GDEDataManager.ResetToDefault( _key, FactoryNameKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			dict.TryGetString( FactoryNameKey, out _FactoryName );
-		}
-
-		public void ResetAll() {
-			GDEDataManager.ResetToDefault( _key, LogoPathKey );
-			GDEDataManager.ResetToDefault( _key, FactoryNameKey );
-			Dictionary<string, object> dict;
-			GDEDataManager.Get( _key, out dict);
-			LoadFromDict( _key, dict );
-		}
 	}
 }

@@ -134,11 +134,6 @@ namespace GameDataEditor
 			return value;
 		}
 
-		public static void SetIntList(string key, List<int> value)
-		{
-			PlayerPrefs.SetString(key, JsonSerializer.Serialize(value));
-		}
-
 		public static List<int> GetIntList(string key, List<int> defaultValue)
 		{
 			return PlayerPrefs.HasKey(key) ? JsonSerializer.Deserialize<List<int>>(PlayerPrefs.GetString(key)) : defaultValue;
