@@ -1,15 +1,22 @@
 using System.Collections.Generic;
+using System.Linq;
 using FluffyUnderware.Curvy;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Navigation settings and helpers: path lengths, the nearest point of a road, point lists built from
-/// control points, culling of points where the route turns back, and drawing and clamping of the path
-/// markers in the world and on the minimap.
+/// The navigator of a scene: each frame it places the points of its navigation paths on its roads and
+/// crossings, finds the crossing path between them and draws the route. Its static settings and helpers:
+/// path lengths, the nearest point of a road, point lists built from control points, culling of points
+/// where the route turns back, and drawing and clamping of the path markers in the world and on the
+/// minimap.
 /// </summary>
-public static class TrafficNavigation
+public class TrafficNavigation : MonoBehaviour
 {
+    public List<TrafficNavigationPath> navigationPaths = new List<TrafficNavigationPath>();
+    public List<CurvySpline> roads = new List<CurvySpline>();
+    public List<TrafficCross> crosses = new List<TrafficCross>();
+
     /// <summary>Points closer than this count as the same place.</summary>
     public static float staticDistanceThreshold = 10f;
     /// <summary>Moves a source projected onto the target's road onto that road.</summary>
@@ -23,6 +30,113 @@ public static class TrafficNavigation
     static List<Vector3> itemPositions = new List<Vector3>();
     static List<Vector3> itemDirections = new List<Vector3>();
     static List<Vector3> mapPoints = new List<Vector3>();
+
+    void Update()
+    {
+        for (int i = 0; i < navigationPaths.Count; i++)
+        {
+            TrafficNavigationPath navigation = navigationPaths[i];
+            if (navigation.IsNullPoint())
+            {
+                navigation.ClearNavigationPath();
+                continue;
+            }
+
+            bool moved = PlacePoint(navigation.sourcePoint) | PlacePoint(navigation.targetPoint);
+            if (navigation.CheckNavigationCrossChange() || navigation.CheckPointCrossError())
+            {
+                FindCrossPaths(navigation);
+                TrafficWorldPath shortest = navigation.matchPaths.OrderBy(p => p.GetCrossPathLength()).FirstOrDefault();
+                // When no crossing path joins the points, CaculatePath reports "Empty Cross Path"; the
+                // route is cleared and stays so until a nearest crossing changes.
+                if (shortest == null)
+                {
+                    navigation.ClearNavigationPath();
+                }
+                navigation.CaculatePath(shortest ?? new TrafficWorldPath(), true);
+            }
+            else if (navigation.crossPath.path.Count > 0 && (moved || navigation.CheckNavigationRoadChange()))
+            {
+                navigation.CaculatePath(true);
+            }
+            else if (navigation.mapNavigation.MapScaleChange())
+            {
+                navigation.FreshPathNavigation_Map();
+            }
+
+            navigation.sourcePoint.FreshInfo();
+            navigation.targetPoint.FreshInfo();
+        }
+    }
+
+    /// <summary>
+    /// Places a point that moved on the network: the special area whose range holds it, the nearest point
+    /// of the nearest road, the crossings at that road's ends and the nearer of them. Returns whether it
+    /// moved.
+    /// </summary>
+    bool PlacePoint(TrafficNavigationPoint point)
+    {
+        if (!point.CheckPositionChange())
+        {
+            return false;
+        }
+
+        point.specialArea = null;
+        foreach (TrafficNavigationSpecialAreaRange range in FindObjectsOfType<TrafficNavigationSpecialAreaRange>())
+        {
+            if (Vector3.Distance(point.PointPosition, range.transform.position) <= range.radius)
+            {
+                point.specialArea = range.GetComponentInParent<TrafficNavigationSpecialArea>();
+            }
+        }
+
+        float nearestDistance = float.MaxValue;
+        for (int i = 0; i < roads.Count; i++)
+        {
+            Vector3 world;
+            float tf;
+            CurvySplineSegment nearest = GetNearestPoint(roads[i], point.navigationPosition, out world, out tf);
+            // The point is moved on to each nearer road in turn.
+            if (Vector3.Distance(world, point.navigationPosition) < nearestDistance)
+            {
+                nearestDistance = Vector3.Distance(world, point.navigationPosition);
+                point.FreshInverRoadInfo(nearest, world, tf);
+            }
+        }
+
+        point.nearRangeCrossList = crosses.Where(c => c.IsPointInConnect(point.nearstRoad) || c.IsPointOutConnect(point.nearstRoad)).ToList();
+        point.nearstCross = point.nearRangeCrossList.OrderBy(c => Vector3.Distance(c.transform.position, point.navigationPosition)).FirstOrDefault();
+        return true;
+    }
+
+    /// <summary>
+    /// Fills matchPaths with up to matchPathCount crossing paths from the source's nearest crossing to the
+    /// target's, fewest crossings first, each step along a road leaving a crossing. No path passes a
+    /// crossing twice, and the search goes on from a crossing at most matchPathCount times.
+    /// </summary>
+    void FindCrossPaths(TrafficNavigationPath navigation)
+    {
+        navigation.matchPaths.Clear();
+        List<List<TrafficCross>> paths = new List<List<TrafficCross>> { new List<TrafficCross> { navigation.sourcePoint.nearstCross } };
+        for (int i = 0; i < paths.Count && navigation.matchPaths.Count < navigation.matchPathCount; i++)
+        {
+            TrafficCross last = paths[i][paths[i].Count - 1];
+            if (last == navigation.targetPoint.nearstCross)
+            {
+                navigation.matchPaths.Add(new TrafficWorldPath(paths[i]));
+            }
+            else if (paths.Take(i).Count(p => p[p.Count - 1] == last) < navigation.matchPathCount)
+            {
+                for (int j = 0; j < crosses.Count; j++)
+                {
+                    if (!paths[i].Contains(crosses[j]) && last.ConnectedCross(crosses[j]))
+                    {
+                        paths.Add(new List<TrafficCross>(paths[i]) { crosses[j] });
+                    }
+                }
+            }
+        }
+    }
 
     /// <summary>
     /// Length along the roads through the crossings: for each neighbouring pair the first road leading
