@@ -96,10 +96,11 @@ public class TrafficNavigation : MonoBehaviour
             Vector3 world;
             float tf;
             CurvySplineSegment nearest = GetNearestPoint(roads[i], point.navigationPosition, out world, out tf);
+            float distance = Vector3.Distance(world, point.navigationPosition);
             // The point is moved on to each nearer road in turn.
-            if (Vector3.Distance(world, point.navigationPosition) < nearestDistance)
+            if (distance < nearestDistance)
             {
-                nearestDistance = Vector3.Distance(world, point.navigationPosition);
+                nearestDistance = distance;
                 point.FreshInverRoadInfo(nearest, world, tf);
             }
         }
