@@ -42,7 +42,9 @@ public class TrafficNavigation : MonoBehaviour
                 continue;
             }
 
-            bool moved = PlacePoint(navigation.sourcePoint) | PlacePoint(navigation.targetPoint);
+            bool sourceMoved = PlacePoint(navigation.sourcePoint);
+            bool targetMoved = PlacePoint(navigation.targetPoint);
+            bool moved = sourceMoved || targetMoved;
             if (navigation.CheckNavigationCrossChange() || navigation.CheckPointCrossError())
             {
                 FindCrossPaths(navigation);
@@ -64,8 +66,15 @@ public class TrafficNavigation : MonoBehaviour
                 navigation.FreshPathNavigation_Map();
             }
 
-            navigation.sourcePoint.FreshInfo();
-            navigation.targetPoint.FreshInfo();
+            // A point is freshened only once placed, so that small moves add up until they pass moveOffset.
+            if (sourceMoved)
+            {
+                navigation.sourcePoint.FreshInfo();
+            }
+            if (targetMoved)
+            {
+                navigation.targetPoint.FreshInfo();
+            }
         }
     }
 

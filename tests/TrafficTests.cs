@@ -130,9 +130,13 @@ public class TrafficTests : EngineTest
 		Assert.Equal("7 7 4 4", Shown(toHome));
 		Assert.Equal(10, toShop.worldNavigation.itemParent.childCount);
 
-		// The car drives on past B: both routes follow it, and the shop's spare markers are hidden.
-		car.position = V(120, -2);
-		EngineHost.RunFrame();
+		// The car drives on past B a quarter unit a frame, less than moveOffset: both routes follow it, and
+		// the shop's spare markers are hidden.
+		for (int i = 0; i < 240; i++)
+		{
+			car.position += V(0.25f, 0);
+			EngineHost.RunFrame();
+		}
 		Assert.Equal("(120,-2) (120,0) (125,0) (140,0) (140,-2)", Route(toShop));
 		Assert.Equal("(120,-2) (120,0) (125,0) (150,0) (175,0) (190,0) (190,-2)", Route(toHome));
 		Assert.Equal("2 2 1 1", Shown(toShop));
