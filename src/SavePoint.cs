@@ -145,6 +145,7 @@ public class SavePoint : SDKComponent
             parckAre.time = 0;
             isActive = true;
             OilAdder.GetSington().isInGasStation = false;
+            OilAdder.GetSington().decreaseOil = true;
         }
 
     }

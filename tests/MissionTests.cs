@@ -195,7 +195,7 @@ public class MissionTests : EngineTest
 	}
 
 	[Fact]
-	public void MissionManager_DrivingWithTheTrailerUsesFuelUntilTheTankIsEmpty()
+	public void MissionManager_DrivingWithTheTrailerUsesFuelExceptAtTheGasStationUntilTheTankIsEmpty()
 	{
 		Accepted("mission2");
 		Drive();
@@ -203,7 +203,16 @@ public class MissionTests : EngineTest
 		EngineHost.SetAxis("Vertical", 1);
 		EngineHost.RunSeconds(1f); // 10 metres at 2.5 a metre
 		Assert.InRange(Main.Sington().GetUserData().gameOil, 74f, 76f);
-		EngineHost.RunSeconds(4f);
+
+		// At the gas station no fuel is used; leaving it, driving uses fuel again.
+		SavePoint station = StopIn(MissionManager.single, SavePoint.StopItemType.oilstation);
+		Park(station);
+		EngineHost.RunSeconds(1f);
+		Assert.InRange(Main.Sington().GetUserData().gameOil, 74f, 76f);
+		station.SendMessage("OnTriggerExit", Find("ParkCube").GetComponent<Collider>());
+		EngineHost.RunSeconds(1f);
+		Assert.InRange(Main.Sington().GetUserData().gameOil, 49f, 51f);
+		EngineHost.RunSeconds(3f);
 		Assert.Equal(0f, Main.Sington().GetUserData().gameOil);
 		Assert.False(OilAdder.GetSington().OilIsEnough());
 	}
@@ -320,6 +329,12 @@ public class MissionTests : EngineTest
 		Car(new Vector3(3, 0, 4));
 		MissionManager missions = Add<MissionManager>("MissionManager");
 		missions.loader = Add<TrailerLoader>("Loader");
+		return StopIn(missions, type, hours);
+	}
+
+	/// <summary>A stop point with its park area, added to the scene's mission manager.</summary>
+	static SavePoint StopIn(MissionManager missions, SavePoint.StopItemType type, float hours = 0)
+	{
 		missions.loader.pointloader.Add(new SavePoint.PointnfoClass
 		{
 			itemType = type, itemSprite = Resources.Load<Sprite>("Icon/bg"), time = 1, unrealtime = hours * 3600
@@ -365,8 +380,7 @@ public class MissionTests : EngineTest
 		Assert.False(area.gameObject.activeSelf);
 		stop.SendMessage("OnTriggerExit", cube);
 		Assert.True(area.gameObject.activeSelf && stop.isActive);
-		Assert.Equal("0 False 0 False", string.Join(" ", area.center.hitCount, area.succeed, area.time, OilAdder.GetSington().isInGasStation));
-		OilAdder.GetSington().decreaseOil = true;
+		Assert.Equal("0 False 0 False True", string.Join(" ", area.center.hitCount, area.succeed, area.time, OilAdder.GetSington().isInGasStation, OilAdder.GetSington().decreaseOil));
 	}
 
 	[Fact]
