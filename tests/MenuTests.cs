@@ -383,7 +383,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void SDKDemoScene_SwitchesScenesShowsTheTimeScaleAndCompletesALevel()
+	public void SDKDemoScene_MovesTheDotToAClickSwitchesScenesShowsTheTimeScaleAndCompletesALevel()
 	{
 		SDKDemoScene.count = 0;
 		Scene("Cover");
@@ -395,11 +395,21 @@ public class MenuTests : EngineTest
 		demo.timeScaleText = new GameObject("Scale").AddComponent<Text>();
 		demo.levelInputField = new GameObject("Level").AddComponent<InputField>();
 		demo.levelInputField.text = "Level 3";
+		demo.dot = new GameObject("Dot").AddComponent<RectTransform>();
 		go.SetActive(true);
 
 		string log = Log(() => EngineHost.RunFrame());
 		Assert.Contains("Change Scene Cover Count:0", log);
 		Assert.DoesNotContain("PrintLargeMoreMessage", log);
+
+		// A click sends the dot towards the mouse at speed; the mouse moving on without a click does not.
+		EngineHost.MousePosition = new Vector3(100, 0, 0);
+		EngineHost.PressMouseButton(0);
+		EngineHost.RunSeconds(1f);
+		Assert.InRange(demo.dot.position.x, 29f, 31f);
+		EngineHost.MousePosition = new Vector3(-100, 0, 0);
+		EngineHost.RunSeconds(1f);
+		Assert.InRange(demo.dot.position.x, 59f, 61f);
 
 		demo.SetTimeScaleFreeze();
 		EngineHost.RunFrame();

@@ -65,6 +65,8 @@ namespace UnityEngine
 
 		/// <summary>Input.GetKeyDown(key) is true during the next frame only.</summary>
 		public static void PressKey(KeyCode key) { Input.s_PendingKeys.Add(key); }
+		/// <summary>Input.GetMouseButtonDown(button) is true during the next frame only.</summary>
+		public static void PressMouseButton(int button) { Input.s_PendingMouseButtons.Add(button); }
 
 		public static void SetAxis(string name, float value) { Input.s_Axes[name] = value; }
 
