@@ -89,8 +89,8 @@ public class CarSkillCoin : SDKComponent {
         }
 
         NotificationCenter.DefaultCenter.AddObserver(this, "FreshSkillState");
-        FreshNowValues();
         FreshSkillState();
+        FreshNowValues();
         StartCoroutine(GetallMoneyAndDiamond());
         // When both totals are already at their caps and diamonds are due, the claim popup opens
         // by itself.
@@ -294,40 +294,40 @@ public class CarSkillCoin : SDKComponent {
     //得到货币
     public int GetCarMoneyByCarKey(string carkey , float _moneyOilAdd)
     {
-        // Time is counted in seconds from the start of the year: day 10 at 01:00 gives 10 * 86400
-        // + 3600 = 867600. The result is in raw units, not converted.
-        return (int)((DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds - GetPreMoneyTimeByKey(carkey)) * _moneyOilAdd);
+        // Time is counted in seconds since DateTime.MinValue, so a claim made last year still counts
+        // forward. The result is in raw units, not converted.
+        return (int)(((DateTime.Now - DateTime.MinValue).TotalSeconds - GetPreMoneyTimeByKey(carkey)) * _moneyOilAdd);
     }
     //得到金币
     public int GetCarCoinByCarKey(string carkey, float _moneyOilAdd)
     {
         // The stored leftover is added before dividing. 500 s at 3 per second is 1500, plus a
         // leftover of 700 is 2200, and 2200 / 1000 gives 2 coins.
-        return (int)(((DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds - GetPreMoneyTimeByKey(carkey)) * _moneyOilAdd + GetRemainByKey(carkey)) / cashToCoin);
+        return (int)((((DateTime.Now - DateTime.MinValue).TotalSeconds - GetPreMoneyTimeByKey(carkey)) * _moneyOilAdd + GetRemainByKey(carkey)) / cashToCoin);
     }
     //得到金币剩下不足1000的金币
     public int GetCarRemainCoinByCarKey(string carkey, float _moneyOilAdd)
     {
         // This is the part of the same sum below one coin: 2200 % 1000 = 200. A claim stores it as
         // the new leftover.
-        return ((int)((DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds - GetPreMoneyTimeByKey(carkey)) * _moneyOilAdd) + GetRemainByKey(carkey)) % cashToCoin;
+        return ((int)(((DateTime.Now - DateTime.MinValue).TotalSeconds - GetPreMoneyTimeByKey(carkey)) * _moneyOilAdd) + GetRemainByKey(carkey)) % cashToCoin;
     }
 
 
     //得到钻石
     public int GetCarDiamondByCarKey(string carkey, float _diamondOilAdd)
     {
-        return (int)((DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds - GetPreDiamondTimeByKey(carkey)) * _diamondOilAdd);
+        return (int)(((DateTime.Now - DateTime.MinValue).TotalSeconds - GetPreDiamondTimeByKey(carkey)) * _diamondOilAdd);
     }
     //得到钻石
     public int GetCarDiamondCoinByCarKey(string carkey, float _diamondOilAdd)
     {
-        return (int)(((DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds - GetPreDiamondTimeByKey(carkey)) * _diamondOilAdd + GetRemainDiamondByKey(carkey)) / diamonToCoin);
+        return (int)((((DateTime.Now - DateTime.MinValue).TotalSeconds - GetPreDiamondTimeByKey(carkey)) * _diamondOilAdd + GetRemainDiamondByKey(carkey)) / diamonToCoin);
     }
     //得到钻石剩下不足10000的钻石
     public int GetCarRemainDiamondCoinByCarKey(string carkey, float _diamondOilAdd)
     {
-        return ((int)((DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds - GetPreDiamondTimeByKey(carkey)) * _diamondOilAdd) + GetRemainDiamondByKey(carkey)) % diamonToCoin;
+        return ((int)(((DateTime.Now - DateTime.MinValue).TotalSeconds - GetPreDiamondTimeByKey(carkey)) * _diamondOilAdd) + GetRemainDiamondByKey(carkey)) % diamonToCoin;
     }
 
     //获取时间
@@ -337,7 +337,7 @@ public class CarSkillCoin : SDKComponent {
         if (PlayerPrefs.GetString(carKey + lastGetMoney, string.Empty) == string.Empty) {
             PlayerPrefs.SetString(
                 carKey + lastGetMoney,
-                (DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds).ToString());
+                (DateTime.Now - DateTime.MinValue).TotalSeconds.ToString());
         }
         return double.Parse(PlayerPrefs.GetString(carKey + lastGetMoney));
     }
@@ -345,26 +345,26 @@ public class CarSkillCoin : SDKComponent {
     //得到满值
     public int GetCarFullMoney(string carkey ,float _moneyOilAdd)
     {
-        // The full value uses a fixed 28800 seconds (8 hours). At 3 per second that is 86400, and
-        // / 1000 gives 86 coins.
-        return (int)(28800f * _moneyOilAdd/ cashToCoin);
+        // The full value covers maxSkillHourValue hours. At 3 per second over 8 hours that is
+        // 86400, and / 1000 gives 86 coins.
+        return (int)(3600f * maxSkillHourValue * _moneyOilAdd/ cashToCoin);
     }
     //得到不满1000的流量值
     public int GetCarFullRemianCoin(string carkey, float _moneyOilAdd)
     {
         // This is the leftover of the same product: 86400 % 1000 = 400.
-        return (int)(28800f * _moneyOilAdd % cashToCoin);
+        return (int)(3600f * maxSkillHourValue * _moneyOilAdd % cashToCoin);
     }
 
     //得到满值
     public int GetCarFullMoneyDiamond(string carkey, float _moneyOilAdd)
     {
-        return (int)(28800f * _moneyOilAdd / diamonToCoin);
+        return (int)(3600f * maxSkillHourValue * _moneyOilAdd / diamonToCoin);
     }
     //得到满的不足10000的钻石
     public int GetCarFullRemianCoinDiamond(string carkey, float _moneyOilAdd)
     {
-        return (int)(28800f * _moneyOilAdd % diamonToCoin);
+        return (int)(3600f * maxSkillHourValue * _moneyOilAdd % diamonToCoin);
     }
 
 
@@ -389,7 +389,7 @@ public class CarSkillCoin : SDKComponent {
         if (PlayerPrefs.GetString(carKey + lastGetDiamond, string.Empty) == string.Empty) {
             PlayerPrefs.SetString(
                 carKey + lastGetDiamond,
-                (DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds).ToString());
+                (DateTime.Now - DateTime.MinValue).TotalSeconds.ToString());
         }
 
         return double.Parse(PlayerPrefs.GetString(carKey + lastGetDiamond));
@@ -431,7 +431,7 @@ public class CarSkillCoin : SDKComponent {
                 GetCarRemainCoinByCarKey(canGetMoneyCarList[i].Key, canGetMoneyCarList[i].moneyOilAdd));
             PlayerPrefs.SetString(
                 canGetMoneyCarList[i].Key + lastGetMoney,
-                (DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds).ToString());
+                (DateTime.Now - DateTime.MinValue).TotalSeconds.ToString());
         }
 
         for (int i = 0; i < canGetDiamondCarList.Count; i++) {
@@ -440,7 +440,7 @@ public class CarSkillCoin : SDKComponent {
                 GetCarRemainDiamondCoinByCarKey(canGetDiamondCarList[i].Key, canGetDiamondCarList[i].diamonOilAdd));
             PlayerPrefs.SetString(
                 canGetDiamondCarList[i].Key + lastGetDiamond,
-                (DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds).ToString());
+                (DateTime.Now - DateTime.MinValue).TotalSeconds.ToString());
         }
 
         nowMoneyText.text = "0";

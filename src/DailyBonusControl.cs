@@ -55,13 +55,14 @@ public class DailyBonusControl : MonoBehaviour
 	///  检查当前状态是否是新的一天
 	/// </summary>
     public void CheckIsNewDay() {
-        // Day-of-year of the last claim, stored only when a reward is claimed, so opening the
-        // panel without claiming does not advance the streak.
+        // Day-of-year of the last opening or claim, stored here on a new day, so opening the panel
+        // again the same day does not advance the streak a second time.
         int lastDay = PlayerPrefs.GetInt(NowDay, 0);
         // Any day-of-year other than the stored one counts as a new day, so clearing both claim
         // flags here reopens today's rewards.
         if (DateTime.Now.DayOfYear != lastDay)
         {
+            PlayerPrefs.SetInt(NowDay, DateTime.Now.DayOfYear);
             PlayerPrefs.SetInt(HasGotReward, 0);
             PlayerPrefs.SetInt(HasGotADsReward, 0);
             //新的一天
@@ -205,8 +206,6 @@ public class DailyBonusControl : MonoBehaviour
             {
                 dayList[dayNumber].InvokeRewardEvent(nomalReward, false);
                 PlayerPrefs.SetInt(HasGotReward, 1);
-                // Saving today's day-of-year here is what lets CheckIsNewDay recognise tomorrow as
-                // the next consecutive day.
                 PlayerPrefs.SetInt(NowDay, System.DateTime.Now.DayOfYear);
                 FreshDayState();
 

@@ -58,9 +58,10 @@ public class LotteryWheelControl : LotteryBaseControl
     {
         var ro = rotationRoot.localEulerAngles.z - selectorRotationOffset;
 
-        // Rounding snaps to the nearest slice; near 360° that is slice 0 again.
+        // Rounding snaps to the nearest slice; near 360° that is slice 0 again, and below the offset
+        // it wraps round to the last slices.
         var result = Mathf.RoundToInt(ro / elementAngleValue);
 
-        return result % items.Count;
+        return (result % items.Count + items.Count) % items.Count;
     }
 }

@@ -115,16 +115,17 @@ public class MissionItem : MonoBehaviour
         }
     }
     #region 显示当前任务的计时器
+    Coroutine timeRemainRoutine;
     void OnEnable()
     {
         if(isShowItem)
-            StartCoroutine(ShowTimeRemain());
+            timeRemainRoutine = StartCoroutine(ShowTimeRemain());
     }
 
     void OnDisable()
     {
         if(isShowItem)
-            StopCoroutine(ShowTimeRemain());
+            StopCoroutine(timeRemainRoutine);
     }
 
     IEnumerator ShowTimeRemain()

@@ -50,7 +50,7 @@ public class MissionUIManager : MonoBehaviour
 		if (TimeSystem.GetSingle().CanAutoFreshDataList)
 		{
 			info.MissionItems = string.Join(",", GDEDataExtensions.GetDataList<GDEMissionItemData>().Select(m => m.Key));
-			PlayerPrefs.SetString(TimeSystem.GetSingle().lastRefreshTime, ((DateTime.Now.DayOfYear * 24 * 3600) + DateTime.Now.TimeOfDay.TotalSeconds).ToString());
+			PlayerPrefs.SetString(TimeSystem.GetSingle().lastRefreshTime, (DateTime.Now - DateTime.MinValue).TotalSeconds.ToString());
 		}
 		foreach (string key in info.MissionItems.Split(','))
 		{

@@ -25,6 +25,11 @@ public class NumberShowWithAnim : MonoBehaviour {
 	public virtual void OnDisable()
 	{
 		StopUpdate();
+		// A count-up cut off by the disable never calls back, so it is finished here.
+		if (!FreshFlag) {
+			text.text=money.ToString();
+			FreshFlag=true;
+		}
 	}
 
 	int money=232;
@@ -58,7 +63,7 @@ public class NumberShowWithAnim : MonoBehaviour {
 			firstEnter=false;
 		} 
 		// While a count-up runs, FreshFlag is false and new values are ignored. The next poll
-		// after it ends picks up any change.
+		// after it ends, or after a disable, picks up any change.
 		if (targetNumber!=money) {
 			FreshFlag=false;
 			money=targetNumber;

@@ -199,9 +199,8 @@ public class RewardResponses : MonoBehaviour
     public void ExpRewardCoinWithAnim(int count)
     {
 
-        // Reads the starting value from TargetTotalText and also uses it for TargetText's
-        // count-up, so both texts count from the total.
-        int reward = int.Parse(TargetTotalText.text.ToString());
+        // TargetText counts up from its own value and TargetTotalText from the total.
+        int reward = int.Parse(TargetText.text.ToString());
         Main.Sington().GetUserData().exp += count;
 
         if (cashAnimText != null)

@@ -13,9 +13,8 @@ public class RideTriger : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Keys are read every frame regardless of havePeople, so any instance with this script
-        // reacts to V and C.
-        if (Input.GetKeyDown(KeyCode.V))
+        // V rides only the car whose trigger holds the player; C is read by every instance.
+        if (havePeople && Input.GetKeyDown(KeyCode.V))
         {
             // The fade calls DoRide by name on this object, so renaming that method breaks riding
             // silently.

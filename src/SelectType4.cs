@@ -53,8 +53,9 @@ public class PageSelect : MonoBehaviour
                 _nowPage = value;
 
                 // -1 for a backward move; going from page 0 to the last page also counts as
-                // backward, so a wrap past the start reads as backward too.
-                lastChangeDirection = last > value || last == 0 && value == maxPage - 1 ? -1 : 1;
+                // backward, so a wrap past the start reads as backward too, and a looping wrap from
+                // the last page to page 0 reads as forward.
+                lastChangeDirection = last > value && !(loop && last == maxPage - 1 && value == 0) || last == 0 && value == maxPage - 1 ? -1 : 1;
 
                 TriggerPageChangeEvent();
             }

@@ -127,9 +127,9 @@ public class TimeSystem : MonoBehaviour {
 	public bool CanAutoFreshDataList
 	{
 		get {
-			// The current moment is counted as seconds since the start of the year, so the gap
-			// goes wrong across a year change. A missing key counts as due.
-			if (((DateTime.Now.DayOfYear * 24 * 3600) + DateTime.Now.TimeOfDay.TotalSeconds) - double.Parse(PlayerPrefs.GetString (lastRefreshTime, "0")) > refreshNeedTime || PlayerPrefs.GetString (lastRefreshTime, string.Empty) == string.Empty) {
+			// The current moment is counted as seconds since DateTime.MinValue, so the gap holds
+			// across a year change. A missing key counts as due.
+			if ((DateTime.Now - DateTime.MinValue).TotalSeconds - double.Parse(PlayerPrefs.GetString (lastRefreshTime, "0")) > refreshNeedTime || PlayerPrefs.GetString (lastRefreshTime, string.Empty) == string.Empty) {
 				return true;
 			} else {
 				return false;

@@ -55,7 +55,7 @@ public class TrafficNavigation : MonoBehaviour
                 {
                     navigation.ClearNavigationPath();
                 }
-                navigation.CaculatePath(shortest ?? new TrafficWorldPath(), true);
+                navigation.CaculatePath(shortest, true);
             }
             else if (navigation.crossPath.path.Count > 0 && (moved || navigation.CheckNavigationRoadChange()))
             {

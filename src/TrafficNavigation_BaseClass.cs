@@ -294,7 +294,7 @@ public class TrafficWorldPath : TrafficCrossPath
                         }
                         else
                         {
-                            if (availableCrossList[0].ConnectedCross(targetSoureTransform.nearstRoad, ambiguousConnectRoad[0]))
+                            if (availableCrossList[1].ConnectedCross(targetSoureTransform.nearstRoad, ambiguousConnectRoad[0]))
                             {
                                 availableCrossList.RemoveAt(0);
                             }
@@ -945,11 +945,11 @@ public class TrafficNavigationPath
 
     /// <summary>
     /// The new path is assigned before the empty check, so an empty or null path still replaces
-    /// crossPath.
+    /// crossPath, a null one by an empty path.
     /// </summary>
     public void CaculatePath(TrafficWorldPath targetCrossPath, bool caculateRoad = false)
     {
-        crossPath = targetCrossPath;
+        crossPath = targetCrossPath ?? new TrafficWorldPath();
 
         if (targetCrossPath == null || targetCrossPath.path.Count == 0)
         {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GameDataEditor;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -91,5 +92,26 @@ public class LotteryTests : EngineTest
 		wheel.selectorRotationOffset = 15;
 		wheel.rotationRoot.localEulerAngles = new Vector3(0, 0, 190);
 		Assert.Equal(1, wheel.GetCurrentPointElementIndex());
+		wheel.selectorRotationOffset = 100;
+		wheel.rotationRoot.localEulerAngles = new Vector3(0, 0, 10); // 90 below the offset: the last slot
+		Assert.Equal(2, wheel.GetCurrentPointElementIndex());
+	}
+
+	[Fact]
+	public void APrizeWithNoUnlockItemResetsToItsDefaults()
+	{
+		GDEDataManager.DataDictionary["lottery0"] = new Dictionary<string, object> { { "_gdeSchema", "Lottery" }, { "info", "Try again" } };
+		try
+		{
+			GDELotteryData prize = "lottery0".TryGetCustom<GDELotteryData>();
+			prize.info = "Won";
+			prize.ResetAll();
+			Assert.Equal("Try again", prize.info);
+			Assert.Null(prize.unLockItem);
+		}
+		finally
+		{
+			GDEDataManager.DataDictionary.Remove("lottery0");
+		}
 	}
 }

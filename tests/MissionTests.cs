@@ -167,6 +167,13 @@ public class MissionTests : EngineTest
 		Application.LoadLevel("ingame");
 		EngineHost.RunFrame();
 		Assert.Equal("Container Run", Board().missionItemSelected.missionName.text);
+
+		// The last pick was last December: a refresh is due.
+		PlayerPrefs.SetString("lastFreashTime", (new System.DateTime(System.DateTime.Now.Year - 1, 12, 30) - System.DateTime.MinValue).TotalSeconds.ToString());
+		Application.LoadLevel("ingame");
+		EngineHost.RunFrame();
+		Board();
+		Assert.Equal("mission1,mission2", CarInfo.GetSingle().MissionItems);
 	}
 
 	[Fact]
@@ -473,16 +480,24 @@ public class MissionTests : EngineTest
 		DarkTonic.MasterAudio.MasterAudio audio = Add<DarkTonic.MasterAudio.MasterAudio>("MasterAudio");
 		AudioSource rideSound = Add<AudioSource>("Ride", audio);
 		VehicleController car = Car(Vector3.zero);
-		Add<RideTriger>("Driver").car = car.gameObject;
+		RideTriger driver = Add<RideTriger>("Driver");
+		driver.car = car.gameObject;
+		VehicleController parked = Add<VehicleController>("Parked");
+		RideTriger away = Add<RideTriger>("Away");
+		away.car = parked.gameObject;
 		Listener hud = Listen("RideCar", "UnRideCar");
 		EngineHost.RunFrame();
 
+		// Only the trigger the player stands in rides its car.
+		driver.SendMessage("OnTriggerEnter", Add<Collider>("Player"));
 		EngineHost.PressKey(KeyCode.V);
 		EngineHost.RunFrame();
 		Assert.True(rideSound.isPlaying);
 		Assert.False(CarParkGameRule.single.isInCar); // the screen fades first
 		EngineHost.RunSeconds(1.1f);
 		Assert.True(CarParkGameRule.single.isInCar);
+		Assert.False(parked.isCanUse);
+		Object.Destroy(away.gameObject);
 		EngineHost.SetAxis("Vertical", 1);
 		EngineHost.RunSeconds(1f);
 		Assert.InRange(car.transform.position.z, 9f, 11f);

@@ -152,6 +152,8 @@ public class RewardsTests : EngineTest
 		};
 		Assert.Equal(1, open(1, 0, DailyBonusControl.loopType.restart));
 		Assert.Equal(0, PlayerPrefs.GetInt("HasGotReward"));
+		panel.CheckIsNewDay(); // opened again the same day, nothing claimed
+		Assert.Equal(1, PlayerPrefs.GetInt("DayNumber"));
 		Assert.Equal(0, open(3, 1, DailyBonusControl.loopType.restart));
 		Assert.Equal(0, open(1, 2, DailyBonusControl.loopType.restart));
 		Assert.Equal(2, open(1, 2, DailyBonusControl.loopType.continueLastDay));
@@ -210,13 +212,27 @@ public class RewardsTests : EngineTest
 		Assert.Equal("200", rewards.TargetText.text);
 		Assert.False(rewards.gameObject.activeSelf);
 
+		// The label is closed while it counts up: it shows the new value at once and keeps following.
+		User.money = 1500;
+		EngineHost.RunSeconds(0.6f);
+		labelObject.SetActive(false);
+		labelObject.SetActive(true);
+		Assert.Equal("1500", label.text.text);
+		User.money = 1600;
+		EngineHost.RunSeconds(2f);
+		Assert.Equal("1600", label.text.text);
+
+		// A second coin starts while the first still rises: each flies to the counter and goes.
 		FlyingMoney flying = Make<FlyingMoney>("Flying");
 		flying.targetText = Make<Text>("Coin", flying).transform;
 		flying.PlayAnim();
+		EngineHost.RunSeconds(0.5f);
+		flying.PlayAnim();
 		EngineHost.RunSeconds(1f);
-		Assert.Equal(1, counter.transform.childCount);
+		Assert.Equal(2, counter.transform.childCount);
 		EngineHost.RunSeconds(1.1f);
 		Assert.Equal(0, counter.transform.childCount);
+		Assert.Equal(1, flying.transform.childCount); // only the template is left
 	}
 
 	[Fact]
@@ -355,13 +371,12 @@ public class RewardsTests : EngineTest
 
 	// ---- idle car earnings ----
 
-	static void ClaimedSecondsAgo(double seconds)
+	static void ClaimedAt(DateTime claim)
 	{
-		double now = DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds;
 		foreach (string car in new[] { "car1", "car2", "car3" })
 		{
-			PlayerPrefs.SetString(car + "_lastGetMoneyTime", (now - seconds).ToString());
-			PlayerPrefs.SetString(car + "_lastGetDiamondTime", (now - seconds).ToString());
+			PlayerPrefs.SetString(car + "_lastGetMoneyTime", (claim - DateTime.MinValue).TotalSeconds.ToString());
+			PlayerPrefs.SetString(car + "_lastGetDiamondTime", (claim - DateTime.MinValue).TotalSeconds.ToString());
 		}
 	}
 
@@ -388,7 +403,7 @@ public class RewardsTests : EngineTest
 	[Fact]
 	public void IdleCarsEarnOverTimeAndPayOnceOrDoubleAfterAnAd()
 	{
-		ClaimedSecondsAgo(10500);
+		ClaimedAt(DateTime.Now.AddSeconds(-10500));
 		CarSkillCoin idle = BuildIdle();
 		EngineHost.RunSeconds(1.1f);
 		Assert.Equal("180", idle.minMoneyText.text);
@@ -407,7 +422,7 @@ public class RewardsTests : EngineTest
 		idle.GetAllBaseReward();
 		Assert.Equal(1031, User.money);
 
-		ClaimedSecondsAgo(10500); // leftovers kept: 500 raw coins on car1, 25 raw diamonds on car2
+		ClaimedAt(DateTime.Now.AddSeconds(-10500)); // leftovers kept: 500 raw coins on car1, 25 raw diamonds on car2
 		EngineHost.RunFrame();
 		idle.GetRewardClicked();
 		InfoWindowsCtrl.sington.okButton.onClick.Invoke(); // no ad ready
@@ -419,9 +434,9 @@ public class RewardsTests : EngineTest
 	}
 
 	[Fact]
-	public void IdleEarningsStopAtTheEightHourCap()
+	public void IdleEarningsClaimedLastYearStopAtTheEightHourCapAndOpenTheClaim()
 	{
-		ClaimedSecondsAgo(100000);
+		ClaimedAt(new DateTime(DateTime.Now.Year - 1, 12, 30));
 		CarSkillCoin idle = BuildIdle();
 		idle.RemoveEvent();
 		EngineHost.RunSeconds(1.1f);
@@ -430,5 +445,7 @@ public class RewardsTests : EngineTest
 		Assert.Equal("57", Shown(idle.castText));      // car2's full share
 		Assert.False(idle.uiTweenCash.activeSelf);
 		Assert.False(idle.canUpdateMoney);
+		Assert.True(InfoWindowsCtrl.sington != null); // both capped: the claim opened by itself
+		Assert.Equal("86", InfoWindowsCtrl.sington.info.text);
 	}
 }

@@ -198,6 +198,14 @@ public class TrafficTests : EngineTest
 		Assert.Equal(new[] { B, C }, path.crossPath.path);
 		Assert.Equal(new[] { B }, path.crossPath.availableCrossList);
 		Assert.Equal("AB_4 BC_0 BC_1 BC_2 BC_3 BC_4 CB_0 CB_1", string.Join(" ", path.crossPath.startSegmentPath.Select(p => p.name)));
+
+		// Source on AB 40 before B, target on CB 30 past C: C costs less (60 + 30 against 40 + 70) but does
+		// not link AB to BC, so both crossings stay and the route goes round by C.
+		TrafficNavigationPath far = Navigate(Point("car2", 60, -2), Point("target2", 170, 6));
+		far.cullInversePointFlag = false;
+		EngineHost.RunFrame();
+		Assert.Equal(new[] { B, C }, far.crossPath.availableCrossList);
+		Assert.Equal("(60,-2) (60,0) (75,0) (100,0) (100,0) (125,0) (150,0) (175,0) (200,0) (200,4) (175,4) (170,4) (170,6)", Route(far));
 	}
 
 	[Fact]

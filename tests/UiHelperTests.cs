@@ -84,9 +84,12 @@ public class UiHelperTests : EngineTest
 		pages.PageStep(-1);
 		Assert.Equal(4, pages.nowPage);
 		Assert.Equal(-1, pages.lastChangeDirection);
+		pages.PageStep(1);
+		Assert.Equal(0, pages.nowPage);
+		Assert.Equal(1, pages.lastChangeDirection);
 		pages.SetAndClampNowPageIndex(12);
 		Assert.Equal(2, pages.nowPage);
-		Assert.Equal(4, changes);
+		Assert.Equal(5, changes);
 	}
 
 	SelectType1 MakeSelector(out RectTransform content, List<int> endDrags)

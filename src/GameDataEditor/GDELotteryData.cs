@@ -219,8 +219,9 @@ namespace GameDataEditor
 			GDEDataManager.DataDictionary.TryGetCustom(unLockItemDataKey, out _unLockItem);
 			unLockItem = GDEDataManager.GetCustom(_key + "_" + unLockItemKey, _unLockItem);
 			// This cascades: resetting this entry also resets every field of the unlockable item
-			// it points to.
-			unLockItem.ResetAll();
+			// it points to, when it points to one.
+			if (unLockItem != null)
+				unLockItem.ResetAll();
 		}
 
 

@@ -245,7 +245,8 @@ namespace GameDataEditor
 			// Assigning through the property saves the unlock item reference again if it changed,
 			// then its own fields are reset too.
 			unLockItem = GDEDataManager.GetCustom(_key +"_"+ unLockItemKey, _unLockItem);
-			unLockItem.ResetAll();
+			if (unLockItem != null)
+				unLockItem.ResetAll();
         }
         public void Reset_items()
         {

@@ -362,7 +362,8 @@ namespace GameDataEditor
 			// Assigning through the property saves the resolved reference if it differs, then the
 			// nested unlock type is reset as well.
 			unlockType = GDEDataManager.GetCustom(_key +"_"+ unlockTypeKey, _unlockType);
-			unlockType.ResetAll();
+			if (unlockType != null)
+				unlockType.ResetAll();
         }
         public void Reset_itemType()
         {
@@ -375,7 +376,8 @@ namespace GameDataEditor
 			// Same pattern as the unlock type: store the resolved item type, then reset its own
 			// fields.
 			itemType = GDEDataManager.GetCustom(_key +"_"+ itemTypeKey, _itemType);
-			itemType.ResetAll();
+			if (itemType != null)
+				itemType.ResetAll();
         }
         public void ResetAll()
         {
