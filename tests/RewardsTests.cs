@@ -373,10 +373,11 @@ public class RewardsTests : EngineTest
 
 	static void ClaimedAt(DateTime claim)
 	{
+		string seconds = (claim - DateTime.MinValue).TotalSeconds.ToString();
 		foreach (string car in new[] { "car1", "car2", "car3" })
 		{
-			PlayerPrefs.SetString(car + "_lastGetMoneyTime", (claim - DateTime.MinValue).TotalSeconds.ToString());
-			PlayerPrefs.SetString(car + "_lastGetDiamondTime", (claim - DateTime.MinValue).TotalSeconds.ToString());
+			PlayerPrefs.SetString(car + "_lastGetMoneyTime", seconds);
+			PlayerPrefs.SetString(car + "_lastGetDiamondTime", seconds);
 		}
 	}
 
