@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Counts overlapping objects named "ParkCube"; the count can exceed one, but target holds only the
-/// latest.
+/// latest, and is cleared once no ParkCube overlaps.
 /// </summary>
 public class ParkTriger : MonoBehaviour
 {
@@ -22,7 +22,8 @@ public class ParkTriger : MonoBehaviour
         if (other.gameObject.name == "ParkCube")
         {
             hitCount--;
-            target=null;
+            if (hitCount <= 0)
+                target=null;
         }
     }
 }
